@@ -9,7 +9,7 @@ namespace BizControls
     /// <remarks>
     /// BizDataGridViewCheckBoxCell
     /// </remarks>
-    public class BizDataGridViewCheckBoxCell : DataGridViewCheckBoxCell
+    public class BizDataGridViewCheckBoxCell : DataGridViewCheckBoxCell, IDataGridViewCellMovable
     {
 
         #region クラス変数

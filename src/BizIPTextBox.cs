@@ -153,9 +153,6 @@ namespace BizControls
                 //カーソルが抜けた場合(全選択時に利用)
                 txt.Leave += new EventHandler(this.BizTextBox_Leave);
 
-                // This is a second Leave subscription, because the designer already attaches
-                // txtIP_Leave, so an invalid part raises LeaveIncorrectNumber twice on each leave.
-                txt.Leave += new EventHandler(this.txtIP_Leave);
                 txt.KeyDown += new KeyEventHandler(this.txtIP_KeyDown);
 
                 txt.ImeModeChanged += new EventHandler(this.txt_ImeModeChanged);
@@ -180,8 +177,12 @@ namespace BizControls
                 base.OnEnter(e);
 
                 // Any entry into the control lands on the first part, whatever part was focused
-                // last time.
-                this.txtIP1st.Select();
+                // last time. Once the first part is active, the entry that its selection raises
+                // again ends here.
+                if (this.ActiveControl != this.txtIP1st)
+                {
+                    this.txtIP1st.Select();
+                }
             }
             catch
             {
@@ -233,8 +234,13 @@ namespace BizControls
 
                 // Any font change is overridden with the fixed 12 point font, because the part
                 // positions and the prompt spacing assume that width; base runs first so the
-                // change still propagates.
-                this.Font = new Font("ＭＳ ゴシック", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+                // change still propagates. The font is set only when it differs by value, so the
+                // change it raises ends here.
+                Font fixedFont = new Font("ＭＳ ゴシック", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
+                if (!fixedFont.Equals(this.Font))
+                {
+                    this.Font = fixedFont;
+                }
             }
             catch
             {
