@@ -173,7 +173,7 @@ namespace BizControls
                 if (i == totalRow - 1 && wrap == true)
                 {
                     //最終行まで達した場合は先頭に戻って探す
-                    this.SelectNextCell(-1, 0, tabStopOnly, false);
+                    return this.SelectNextCell(-1, 0, tabStopOnly, false);
                 }
             }
             return false;
@@ -221,8 +221,8 @@ namespace BizControls
 
                 if (i == 0 && wrap == true)
                 {
-                    //先頭行まで達した場合は末尾に戻って探す
-                    this.SelectPreviewCell(totalColumn - 1, totalRow - 1, tabStopOnly, false);
+                    //先頭行まで達した場合は末尾に戻って探す（最終列の次から探すので、最終セルも対象になる）
+                    return this.SelectPreviewCell(totalColumn, totalRow - 1, tabStopOnly, false);
                 }
             }
             return false;

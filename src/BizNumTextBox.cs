@@ -485,6 +485,9 @@ namespace BizControls
             //デフォルトはNull値を許可しない
             allowNullValue = false;
 
+            //初期値からフォーマットを作成する(各プロパティの設定時と同様)
+            ChangeFormat();
+
             this.TextChanged += new EventHandler(BizNumTextBox_TextChanged);
         }
         #endregion
@@ -976,7 +979,10 @@ namespace BizControls
                     }
 
                 }
-                else if (
+
+                // A digit key whose selection holds "." but is not the whole text: the whole
+                // selection was handled and returned above, so this runs after that chain.
+                if (
                 ((e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9) ||
                 (e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9))
                 && this.SelectedText.IndexOf(".") != -1)
@@ -1254,10 +1260,11 @@ namespace BizControls
                 if (keys == Keys.Delete)
                 {
                     // The cursor is rebuilt from its distance to the right end, because formatting
-                    // adds or removes commas to the left. Example: "1,234" with the cursor before
-                    // "4" (right distance 1) becomes "234" after deleting "1", and 3 - 1 + 0 = 2
-                    // keeps the cursor before "4".
-                    int textCursorPosition = this.TextLength - cursorPositionFromRight + selectionLength;
+                    // adds or removes commas to the left. The deleted characters, the selection or
+                    // else the one character right of the cursor, come off that distance. Example:
+                    // "12,345" with the cursor after "1" (right distance 5) becomes "1,345" after
+                    // deleting "2", and 5 - 5 + 1 = 1 keeps the cursor after "1".
+                    int textCursorPosition = this.TextLength - cursorPositionFromRight + (selectionLength == 0 ? 1 : selectionLength);
 
                     //フォーマットによって、フォーカス文字列が削除されている場合は対策。
                     if (textCursorPosition >= 0)

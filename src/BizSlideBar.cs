@@ -321,6 +321,11 @@ namespace BizControls
         /// </summary>
         private Point clickPoint = new Point();
 
+        /// <summary>
+        /// マウスダウンした時の値
+        /// </summary>
+        private int clickValue = 0;
+
         /// <summary>ドラッグ中は true それ以外は false</summary>
         private bool isDrag = false;
         #endregion
@@ -396,6 +401,7 @@ namespace BizControls
                 // share one origin.
                 Point currentPoint = System.Windows.Forms.Cursor.Position;
                 clickPoint = this.PointToClient(currentPoint);
+                clickValue = Value;
                 isDrag = true;
             }
             // Mouse events from the child labels and panel are passed on as this control's own
@@ -428,9 +434,9 @@ namespace BizControls
                     case SliderOrientation.LeftToRight:
                     case SliderOrientation.RightToLeft:
                         displacement = thisPoint.X - clickPoint.X;
-                        // Pixel movement is scaled to the value range. With width 200 and range
-                        // 100, a 50-pixel move gives a rate of 0.25 and a change of 25. The cast
-                        // truncates toward zero, so a 1-pixel step gives 0.5, which becomes 0.
+                        // Pixel movement since the press is scaled to the value range. With width
+                        // 200 and range 100, a 50-pixel move gives a rate of 0.25 and a change of
+                        // 25. The cast truncates toward zero.
                         rate = (decimal)displacement / (decimal)Width;
                         dispValue = (int)((decimal)(MaxValue - MinValue) * rate);
                         break;
@@ -441,7 +447,8 @@ namespace BizControls
                         dispValue = (int)((decimal)(MaxValue - MinValue) * rate);
                         break;
                 }
-                int currntValue = Value;
+                // The change is applied to the value at the press, so slow movement adds up.
+                int currntValue = clickValue;
                 switch (orientation)
                 {
                     case SliderOrientation.LeftToRight:
@@ -479,9 +486,6 @@ namespace BizControls
                         }
                         break;
                 }
-                // The reference point moves on every event, so each change is measured from the
-                // last move rather than from the original press.
-                clickPoint = thisPoint;
             }
             base.OnMouseMove(e);
         }

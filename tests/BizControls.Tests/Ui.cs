@@ -1,10 +1,6 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
-using Xunit;
-
-// Windows Forms のコントロールは 1 つのスレッドで順に試す
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BizControls.Tests
 {
@@ -15,6 +11,8 @@ namespace BizControls.Tests
     {
         private const int WM_KEYDOWN = 0x0100;
         private const int WM_CHAR = 0x0102;
+        private const int WM_LBUTTONDOWN = 0x0201;
+        private const int WM_LBUTTONUP = 0x0202;
 
         /// <summary>
         /// コントロールをフォームに載せて表示します。
@@ -50,6 +48,38 @@ namespace BizControls.Tests
         public static void Key(Control control, Keys key)
         {
             Send(control, WM_KEYDOWN, (int)key);
+        }
+
+        /// <summary>
+        /// 数字・ピリオド・マイナスはキー押下(WM_KEYDOWN)と文字(WM_CHAR)の順に、その他は文字だけを送ります。
+        /// </summary>
+        public static void Press(Control control, string text)
+        {
+            foreach (char c in text)
+            {
+                if (char.IsDigit(c))
+                {
+                    Key(control, Keys.D0 + (c - '0'));
+                }
+                else if (c == '.')
+                {
+                    Key(control, Keys.OemPeriod);
+                }
+                else if (c == '-')
+                {
+                    Key(control, Keys.OemMinus);
+                }
+                Send(control, WM_CHAR, c);
+            }
+        }
+
+        /// <summary>
+        /// 左クリック(ボタン押下と解放)を送ります。
+        /// </summary>
+        public static void Click(Control control)
+        {
+            Send(control, WM_LBUTTONDOWN, 1);
+            Send(control, WM_LBUTTONUP, 0);
         }
 
         /// <summary>

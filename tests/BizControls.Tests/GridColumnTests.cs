@@ -1,0 +1,138 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BizControls.Tests
+{
+    // Mono では DataGridViewTextBoxCell.InitializeEditingControl が自前の編集コントロールを使うため、
+    // Biz の編集コントロールはグリッドの外で直接試す
+    public class GridColumnTests
+    {
+        [Fact]
+        public void TextEditingControlKeepsInputRules()
+        {
+            BizDataGridViewTextBoxEditingControl control = new BizDataGridViewTextBoxEditingControl();
+            control.InputNumeric = false;
+            control.MaxByteLength = 4;
+            using (Ui.Show(new Form(), control))
+            {
+                Ui.Type(control, "a1bあc");
+                Assert.Equal("abあ", control.Text);
+                Assert.Equal("abあ", control.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Formatting));
+                Assert.True(control.EditingControlWantsInputKey(Keys.Left, true));
+                Assert.True(control.EditingControlWantsInputKey(Keys.Delete, true));
+                Assert.False(control.EditingControlWantsInputKey(Keys.Enter, true));
+                Assert.False(control.EditingControlWantsInputKey(Keys.Down, true));
+            }
+        }
+
+        [Fact]
+        public void NumEditingControlFormatsAndLimits()
+        {
+            BizDataGridViewNumTextBoxEditingControl control = new BizDataGridViewNumTextBoxEditingControl();
+            control.MaxValue = 5000;
+            using (Ui.Show(new Form(), control))
+            {
+                control.Select();
+                Ui.Press(control, "12345");
+                Assert.Equal("1,234", control.EditingControlFormattedValue);
+                Assert.False(control.EditingControlWantsInputKey(Keys.Tab, true));
+            }
+        }
+
+        [Fact]
+        public void CheckBoxColumnTogglesOnClickAndReportsDirt()
+        {
+            BizDataGridViewCheckBoxColumn column = new BizDataGridViewCheckBoxColumn();
+            column.DirtyCheck = true;
+            BizDataGridView grid = new BizDataGridView();
+            grid.AllowUserToAddRows = false;
+            grid.Columns.Add(column);
+            grid.Rows.Add(1);
+            Checker checker = new Checker();
+            grid.Attach(checker);
+            using (Ui.Show(new Form(), grid))
+            {
+                Ui.Call(grid, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(0, 0));
+                Assert.Equal(true, grid[0, 0].Value);
+                Assert.Equal(1, checker.Count);
+                Ui.Call(grid, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(0, 0));
+                Assert.Equal(false, grid[0, 0].Value);
+                Assert.Equal(1, checker.Count);
+            }
+        }
+
+        [Fact]
+        public void TextAndNumColumnsReportDirtOnCommit()
+        {
+            BizDataGridViewTextBoxColumn text = new BizDataGridViewTextBoxColumn();
+            text.DirtyCheck = true;
+            BizDataGridViewNumTextBoxColumn num = new BizDataGridViewNumTextBoxColumn();
+            num.DirtyCheck = true;
+            BizDataGridView grid = new BizDataGridView();
+            grid.AllowUserToAddRows = false;
+            grid.Columns.AddRange(new DataGridViewColumn[] { text, num });
+            grid.Rows.Add(1);
+            Checker checker = new Checker();
+            grid.Attach(checker);
+            using (Ui.Show(new Form(), grid))
+            {
+                grid.CurrentCell = grid[0, 0];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "12";
+                grid.EndEdit();
+                Assert.Equal(1, checker.Count);
+
+                // 数値列の編集終了は Mono では DetachEditingControl が Mono の編集コントロールを扱えないため、
+                // 編集終了時にグリッドが呼ぶ値の変換を直接呼ぶ
+                grid[1, 0].ParseFormattedValue("12", grid[1, 0].InheritedStyle, null, null);
+                Assert.Equal(2, checker.Count);
+            }
+        }
+
+        [Fact]
+        public void ButtonColumnDrawsDisabledButtonsGreyed()
+        {
+            BizDataGridViewButtonColumn column = new BizDataGridViewButtonColumn();
+            column.Text = "WWWW";
+            column.UseColumnTextForButtonValue = true;
+            BizDataGridView grid = new BizDataGridView();
+            grid.Size = new Size(200, 100);
+            grid.AllowUserToAddRows = false;
+            grid.Columns.Add(column);
+            grid.Rows.Add(2);
+            using (Ui.Show(new Form(), grid))
+            {
+                grid.ClearSelection();
+                ((BizDataGridViewButtonCell)grid[0, 1]).Enabled = false;
+                Assert.True(Darkest(grid, 0) < 60);
+                Assert.True(Darkest(grid, 1) > 60);
+
+                column.Enabled = false;
+                Assert.False(((BizDataGridViewButtonCell)grid[0, 0]).Enabled);
+            }
+        }
+
+        /// <summary>
+        /// セルを描いた画像のうち、最も暗い点の明るさ(0～255)を返す
+        /// </summary>
+        internal static int Darkest(DataGridView grid, int row)
+        {
+            Rectangle cell = grid.GetCellDisplayRectangle(0, row, false);
+            using (Bitmap bitmap = new Bitmap(grid.Width, grid.Height))
+            {
+                grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                int darkest = 255;
+                for (int x = cell.Left + 4; x < cell.Right - 4; x++)
+                {
+                    for (int y = cell.Top + 4; y < cell.Bottom - 4; y++)
+                    {
+                        Color c = bitmap.GetPixel(x, y);
+                        darkest = System.Math.Min(darkest, (c.R + c.G + c.B) / 3);
+                    }
+                }
+                return darkest;
+            }
+        }
+    }
+}
