@@ -185,6 +185,8 @@ namespace Example
             price.HeaderText = "単価";
             price.EnterMove = true;
             price.DirtyCheck = true;
+            // Mono では数値セルの編集終了(DetachEditingControl)が Mono 自身の編集コントロールを扱えないため、読み取り専用にする
+            price.ReadOnly = Type.GetType("Mono.Runtime") != null;
             BizDataGridViewCheckBoxColumn check = new BizDataGridViewCheckBoxColumn();
             check.HeaderText = "確認";
             check.EnterMove = true;
