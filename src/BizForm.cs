@@ -115,6 +115,8 @@ namespace BizControls
         /// </summary>
         public BizForm()
         {
+            InitializeComponent();
+
             // By default the [×] button is disabled while close commands are still allowed, so
             // ALT+F4 still closes the form.
             this._CloseMenuEnabled = false;

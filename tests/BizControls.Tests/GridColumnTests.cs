@@ -105,33 +105,11 @@ namespace BizControls.Tests
             {
                 grid.ClearSelection();
                 ((BizDataGridViewButtonCell)grid[0, 1]).Enabled = false;
-                Assert.True(Darkest(grid, 0) < 60);
-                Assert.True(Darkest(grid, 1) > 60);
+                Assert.True(Ui.Darkest(grid, grid.GetCellDisplayRectangle(0, 0, false)) < 60);
+                Assert.True(Ui.Darkest(grid, grid.GetCellDisplayRectangle(0, 1, false)) > 60);
 
                 column.Enabled = false;
                 Assert.False(((BizDataGridViewButtonCell)grid[0, 0]).Enabled);
-            }
-        }
-
-        /// <summary>
-        /// セルを描いた画像のうち、最も暗い点の明るさ(0～255)を返す
-        /// </summary>
-        internal static int Darkest(DataGridView grid, int row)
-        {
-            Rectangle cell = grid.GetCellDisplayRectangle(0, row, false);
-            using (Bitmap bitmap = new Bitmap(grid.Width, grid.Height))
-            {
-                grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
-                int darkest = 255;
-                for (int x = cell.Left + 4; x < cell.Right - 4; x++)
-                {
-                    for (int y = cell.Top + 4; y < cell.Bottom - 4; y++)
-                    {
-                        Color c = bitmap.GetPixel(x, y);
-                        darkest = System.Math.Min(darkest, (c.R + c.G + c.B) / 3);
-                    }
-                }
-                return darkest;
             }
         }
     }

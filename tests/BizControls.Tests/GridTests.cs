@@ -116,9 +116,9 @@ namespace BizControls.Tests
             using (Ui.Show(new Form(), grid))
             {
                 grid.ClearSelection();
-                int plain = RowHeaderDarkest(grid);
+                int plain = Ui.Darkest(grid, grid.GetCellDisplayRectangle(-1, 2, false));
                 grid.DrawNumber = true;
-                Assert.True(RowHeaderDarkest(grid) < plain);
+                Assert.True(Ui.Darkest(grid, grid.GetCellDisplayRectangle(-1, 2, false)) < plain);
 
                 grid.ColorEnable = true;
                 grid.RowColor = Color.Yellow;
@@ -135,28 +135,6 @@ namespace BizControls.Tests
                 Assert.Equal(Color.Aqua, grid.Columns[1].DefaultCellStyle.BackColor);
                 Assert.NotEqual(Color.Yellow, grid.Rows[0].DefaultCellStyle.BackColor);
                 Assert.Equal(Color.Red, grid.DefaultCellStyle.SelectionBackColor);
-            }
-        }
-
-        /// <summary>
-        /// 3 行目の行ヘッダーを描いた画像のうち、最も暗い点の明るさ(0～255)を返す
-        /// </summary>
-        private static int RowHeaderDarkest(DataGridView grid)
-        {
-            Rectangle header = grid.GetCellDisplayRectangle(-1, 2, false);
-            using (Bitmap bitmap = new Bitmap(grid.Width, grid.Height))
-            {
-                grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
-                int darkest = 255;
-                for (int x = header.Left + 2; x < header.Right - 2; x++)
-                {
-                    for (int y = header.Top + 2; y < header.Bottom - 2; y++)
-                    {
-                        Color c = bitmap.GetPixel(x, y);
-                        darkest = System.Math.Min(darkest, (c.R + c.G + c.B) / 3);
-                    }
-                }
-                return darkest;
             }
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -80,6 +81,27 @@ namespace BizControls.Tests
         {
             Send(control, WM_LBUTTONDOWN, 1);
             Send(control, WM_LBUTTONUP, 0);
+        }
+
+        /// <summary>
+        /// コントロールを描いた画像の、指定した範囲(縁の 3 点を除く)で最も暗い点の明るさ(0～255)を返します。
+        /// </summary>
+        public static int Darkest(Control control, Rectangle area)
+        {
+            using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
+                int darkest = 255;
+                for (int x = area.Left + 3; x < area.Right - 3; x++)
+                {
+                    for (int y = area.Top + 3; y < area.Bottom - 3; y++)
+                    {
+                        Color c = bitmap.GetPixel(x, y);
+                        darkest = Math.Min(darkest, (c.R + c.G + c.B) / 3);
+                    }
+                }
+                return darkest;
+            }
         }
 
         /// <summary>
