@@ -105,8 +105,9 @@ namespace BizControls.Tests
             {
                 grid.ClearSelection();
                 ((BizDataGridViewButtonCell)grid[0, 1]).Enabled = false;
-                Assert.True(Ui.Darkest(grid, grid.GetCellDisplayRectangle(0, 0, false)) < 60);
-                Assert.True(Ui.Darkest(grid, grid.GetCellDisplayRectangle(0, 1, false)) > 60);
+                int enabled = Ui.Darkest(grid, grid.GetCellDisplayRectangle(0, 0, false));
+                int disabled = Ui.Darkest(grid, grid.GetCellDisplayRectangle(0, 1, false));
+                Assert.True(enabled + 40 < disabled);
 
                 column.Enabled = false;
                 Assert.False(((BizDataGridViewButtonCell)grid[0, 0]).Enabled);
