@@ -47,7 +47,6 @@ namespace Example
 
             BizNumTextBox num = new BizNumTextBox();
             num.LengthDecimal = 2;
-            num.InitValue = "0";
             num.DirtyCheck = true;
             num.EnterMove = true;
             this.AddRow("BizNumTextBox (小数2桁)", num);

@@ -904,6 +904,8 @@ namespace BizControls
 
                         this.Text = "0";
                         int pointJustification = this.Text.IndexOf(".");
+                        //空の文字列から始めた場合も、入力した数字を小数点の位置に合わせる
+                        indexOfPoint = pointJustification;
                         if (pointJustification != -1)
                         {
                             this.SelectionStart = pointJustification;

@@ -146,11 +146,9 @@ namespace BizControls
             // 表示してるウィンドウ側の既定カーソルを格納する
             if (_IsGetDefaultCursol == false)
             {
-                // Captured once, on the first focus entry only; later changes to Cursor are not
-                // picked up as the default.
+                // Captured once, on the first focus entry or mouse move, before this control
+                // changes Cursor; later changes to Cursor are not picked up as the default.
                 _IsGetDefaultCursol = true;
-                // Until the control has received focus this stays null, so moving over empty space
-                // before then sets a null cursor.
                 _DefaultCursol = this.Cursor;
             }
         }
@@ -166,6 +164,9 @@ namespace BizControls
             {
                 if (this._IsChangeCursor == true)
                 {
+                    //カーソルを変える前に、初回なら既定カーソルを格納する
+                    this.BizTreeView_Enter(sender, e);
+
                     // GetNodeAt returns a node for the whole row, not only the text, hence the
                     // bounds check below.
                     TreeNode MyNode = GetNodeAt(e.X, e.Y);

@@ -20,6 +20,21 @@ namespace BizControls.Tests
         }
 
         [Fact]
+        public void EmptyBoxWithDecimalsTakesIntegerDigits()
+        {
+            BizNumTextBox box = new BizNumTextBox();
+            box.LengthDecimal = 2;
+            TextBox other = new TextBox();
+            using (Ui.Show(new Form(), other, box))
+            {
+                other.Select();
+                box.Select();
+                Ui.Press(box, "12");
+                Assert.Equal("12.00", box.Text);
+            }
+        }
+
+        [Fact]
         public void DigitOverSelectionHoldingPointReplacesIntegerDigits()
         {
             BizNumTextBox box = new BizNumTextBox();

@@ -9,11 +9,8 @@ namespace BizControls.Tests
         [Fact]
         public void CursorChangesOverNode()
         {
-            BizTreeView tree = new BizTreeView();
-            tree.ChangeCursor = true;
-            tree.OnNodesCursol = Cursors.Hand;
-            tree.Size = new Size(200, 100);
-            TreeNode node = tree.Nodes.Add("本社");
+            BizTreeView tree = NewTree();
+            TreeNode node = tree.Nodes[0];
             using (Ui.Show(new Form(), new TextBox(), tree))
             {
                 tree.Select();
@@ -24,6 +21,35 @@ namespace BizControls.Tests
                 Ui.Call(tree, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, bounds.Right + 20, bounds.Top + 2, 0));
                 Assert.Equal(before, tree.Cursor);
             }
+        }
+
+        [Fact]
+        public void CursorBeforeFirstChangeIsKeptWhenEnteredByClick()
+        {
+            BizTreeView tree = NewTree();
+            TreeNode node = tree.Nodes[0];
+            using (Ui.Show(new Form(), new TextBox(), tree))
+            {
+                Cursor before = tree.Cursor;
+                Rectangle bounds = node.Bounds;
+                Ui.Call(tree, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, bounds.Left + 2, bounds.Top + 2, 0));
+                tree.Select();
+                Ui.Call(tree, typeof(Control), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 5, tree.ClientSize.Height - 5, 0));
+                Assert.Equal(before, tree.Cursor);
+            }
+        }
+
+        /// <summary>
+        /// ノード上で手の形のカーソルにするツリーを、ノード 1 つで作成します。
+        /// </summary>
+        private static BizTreeView NewTree()
+        {
+            BizTreeView tree = new BizTreeView();
+            tree.ChangeCursor = true;
+            tree.OnNodesCursol = Cursors.Hand;
+            tree.Size = new Size(200, 100);
+            tree.Nodes.Add("本社");
+            return tree;
         }
     }
 }
