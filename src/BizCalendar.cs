@@ -242,9 +242,9 @@ namespace BizControls
                 //ディスプレイ矩形内におさまるよう表示位置調整
 
                 //水平位置
-                if (point.X < 0)
+                if (point.X < r.X)
                 {
-                    point.X = 0;
+                    point.X = r.X;
                 }
                 else if (point.X > r.Width + r.X - Width)
                 {
@@ -252,15 +252,15 @@ namespace BizControls
                 }
 
                 //垂直位置
-                if (point.Y < 0)
+                if (point.Y < r.Y)
                 {
-                    point.Y = 0;
+                    point.Y = r.Y;
                 }
                 else if (point.Y > r.Height + r.Y - Height)
                 {
                     // With no room below, the calendar is moved up above the field, then clamped
                     // so its bottom stays on screen.
-                    point.Y -= Height + r.Y + baseSize.Height;
+                    point.Y -= Height + baseSize.Height;
 
                     if (point.Y + Height > r.Height + r.Y)
                     {

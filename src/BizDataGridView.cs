@@ -483,7 +483,7 @@ namespace BizControls
         [Category("BizControls")]
         [Description("ColumnPaintプロパティを使用する際の色を取得または設定します。")]
         [TypeConverterAttribute(typeof(ColorConverter))]
-        [DefaultValue(typeof(Color), "White")]
+        [DefaultValue(typeof(Color), "Transparent")]
         [DebuggerDisplay("{NameAndARGBValue}")]
         public Color ColumnColor
         {
@@ -504,7 +504,7 @@ namespace BizControls
         [TypeConverterAttribute(typeof(ColorConverter))]
         [Category("BizControls")]
         [Description("RowPaintプロパティを使用する際の色を取得または設定します。")]
-        [DefaultValue(typeof(Color), "White")]
+        [DefaultValue(typeof(Color), "Transparent")]
         [DebuggerDisplay("{NameAndARGBValue}")]
         public Color RowColor
         {
@@ -526,7 +526,7 @@ namespace BizControls
         [DebuggerDisplay("{NameAndARGBValue}")]
         [Description("アクティブ状態のセルの色を取得または設定します。")]
         [Category("BizControls")]
-        [DefaultValue(typeof(Color), "White")]
+        [DefaultValue(typeof(Color), "Transparent")]
         public Color SelectionColor
         {
             get { return _SelectionColor; }

@@ -76,9 +76,9 @@ namespace BizControls
 		public override object Clone()
 		{
 			BizDataGridViewButtonCell c = (BizDataGridViewButtonCell)base.Clone();
-			// Copies the effective value, so cloning a cell in a disabled grid produces a disabled
-			// copy.
-			c.Enabled = this.Enabled;
+			// Copies the value set on the cell, not the effective one, so cloning a cell in a
+			// disabled grid does not leave the copy disabled once the grid is enabled again.
+			c.Enabled = this.enabledValue;
 
 			return c;
 		}
@@ -128,15 +128,16 @@ namespace BizControls
 				Rectangle buttonAdjustment = this.BorderWidths( advancedBorderStyle );
 				buttonArea.X += buttonAdjustment.X;
 				buttonArea.Y += buttonAdjustment.Y;
-				buttonArea.Height -= buttonAdjustment.Height;
-				buttonArea.Width -= buttonAdjustment.Width;
+				buttonArea.Height -= buttonAdjustment.Y + buttonAdjustment.Height;
+				buttonArea.Width -= buttonAdjustment.X + buttonAdjustment.Width;
 				// 無効ボタン状態で表示
 				ButtonRenderer.DrawButton( graphics, buttonArea, System.Windows.Forms.VisualStyles.PushButtonState.Disabled );
-				// Non-string formatted values draw a blank disabled button with no caption.
-				if ( this.FormattedValue is string )
+				// Non-string formatted values draw a blank disabled button with no caption. The
+				// value and style handed in are used, so a shared row (index -1) paints too.
+				if ( formattedValue is string )
 				{
 					//WindowsXPのデザインだと中心に描画される
-					TextRenderer.DrawText( graphics, (string)this.FormattedValue, this.InheritedStyle.Font, buttonArea, SystemColors.GrayText );
+					TextRenderer.DrawText( graphics, (string)formattedValue, cellStyle.Font, buttonArea, SystemColors.GrayText );
 				}
 
 			}

@@ -257,8 +257,9 @@ namespace BizControls
             // Read-only cells still pass the click to the base so grid events continue to fire.
             if (!ReadOnly)
             {
-                // A null Value becomes checked on first click rather than unchecked.
-                if (Value == null)
+                // A null or database-null Value becomes checked on first click rather than
+                // unchecked.
+                if (Value == null || Value == DBNull.Value)
                 {
                     //コントロールの値が無い場合は、 初期値をTrueに
                     Value = true;

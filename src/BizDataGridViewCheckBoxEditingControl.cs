@@ -92,13 +92,13 @@ namespace BizControls
 		{
 			get
 			{
-				return this.Text;
+				return this.Checked;
 			}
 			set
 			{
 				// A null value throws here; setting the value also marks the current cell dirty
-				// through the call below and again through OnTextChanged.
-				this.Text = value.ToString();
+				// through the call below and again through OnCheckedChanged.
+				this.Checked = (bool)value;
 				NotifyDataGridViewOfValueChange();
 			}
 		}
@@ -192,8 +192,8 @@ namespace BizControls
 		/// <returns></returns>
 		public object GetEditingControlFormattedValue(DataGridViewDataErrorContexts context)
 		{
-			// The formatted value reported to the grid is the checked state, while
-			// EditingControlFormattedValue returns Text.
+			// The formatted value reported to the grid is the checked state, as
+			// EditingControlFormattedValue returns.
 			return this.Checked;
 		}
 
@@ -250,6 +250,16 @@ namespace BizControls
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);
+			NotifyDataGridViewOfValueChange();
+		}
+
+		/// <summary>
+		/// Checkedプロパティ値が変更されたときに発生するイベントを処理します。
+		/// </summary>
+		/// <param name="e"></param>
+		protected override void OnCheckedChanged(EventArgs e)
+		{
+			base.OnCheckedChanged(e);
 			NotifyDataGridViewOfValueChange();
 		}
 	}

@@ -161,13 +161,14 @@ namespace BizControls
         [Browsable(false)]
         public decimal CurrentValue
         {
-            // Unparseable text reads as 0, so 0 and invalid input look the same here.
+            // Unparseable text, or no Value at all, reads as 0, so 0 and invalid input look the
+            // same here.
             get
             {
                 decimal value;
 
                 //Return the current value as a decimal if it can be converted, otherwise return 0.
-                if (this.ToDecimal(this.Value.ToString(), out value))
+                if (this.ToDecimal(Convert.ToString(this.Value), out value))
                     return value;
                 else
                     return 0;

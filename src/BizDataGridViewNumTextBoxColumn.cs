@@ -206,8 +206,8 @@ namespace BizControls
                 decimal d = 0;
                 // This reads the template's value, not any row's cell, so it reflects the value
                 // set through InitValue rather than user input. Text that does not parse as a
-                // decimal gives 0.
-                if (decimal.TryParse(((BizDataGridViewNumTextBoxCell)base.CellTemplate).Value.ToString(), out d))
+                // decimal, or no value at all, gives 0.
+                if (decimal.TryParse(Convert.ToString(((BizDataGridViewNumTextBoxCell)base.CellTemplate).Value), out d))
                 {
                     return d;
                 }

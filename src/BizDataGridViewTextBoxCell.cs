@@ -288,11 +288,11 @@ namespace BizControls
 			{
 				// Only an empty string triggers the lazy capture; a null _InitValue is returned as
 				// null. The first read then fixes the value to the cell's current Value, so later
-				// edits to the cell no longer change it.
+				// edits to the cell no longer change it; while Value is null it reads as "".
 				if (this._InitValue == "")
 				{
 					// 初回
-					this._InitValue = this.Value.ToString();
+					this._InitValue = System.Convert.ToString(this.Value);
 				}
 				return this._InitValue;
 			}

@@ -246,7 +246,7 @@ namespace BizControls
         /** <summary>フォーカス取得時、着色を行う場合において、着色する色を取得または設定します。</summary> */
         [Category("BizControls")]
         [Description("フォーカス取得時、着色を行う場合において、着色する色を取得または設定します。")]
-        [DefaultValue(typeof(SystemColors), "Window")]
+        [DefaultValue(typeof(Color), "Window")]
         [TypeConverter(typeof(System.Drawing.ColorConverter))]
         public Color FocusColor
         {
@@ -330,9 +330,9 @@ namespace BizControls
         /** <summary>入力値が初期値から変更されたかチェック</summary> */
         public bool IsDirty()
         {
-            // This is a plain string comparison against the value stored through InitValue, so
-            // text that differs only in formatting still counts as changed.
-            return _InitValue != Text;
+            // Both sides are compared without the mask's slashes and blanks, so an empty box
+            // matches "" and "2024/03/05" matches "20240305".
+            return (_InitValue ?? "").Replace("/", "").Trim() != Text.Replace("/", "").Trim();
         }
         // *********
         // メソッド
@@ -514,12 +514,12 @@ namespace BizControls
 
             // 選択位置
             int selectionStart = 0;// 0start
-            // 入力済み文字の総Byte数をカウント
-            int totalLength = sjisEnc.GetByteCount(this.Text);
+            // 入力済み文字の総Byte数をカウント(マスクの区切りと空き桁は入力済みに数えない)
+            int totalLength = sjisEnc.GetByteCount(this.Text.Replace("/", "").Replace(" ", ""));
             // クリップボードの文字数を取得
             int pasteTextLength = sjisEnc.GetByteCount(PasteText);
             // 選択した文字数
-            int selectedLength = sjisEnc.GetByteCount(this.SelectedText);
+            int selectedLength = sjisEnc.GetByteCount(this.SelectedText.Replace("/", "").Replace(" ", ""));
 
             // 残り入力可能Byte数を計算
             int remainStrByte = _MaxByteLength - (totalLength - selectionStart - selectedLength);
@@ -818,7 +818,7 @@ namespace BizControls
                             if ((cal.ExitKey == Keys.Return) || (cal.ExitClicks == 0))
                             {
                                 // 選択した日付を代入する
-                                this.Text = cal.Calendar.SelectionStart.ToString();
+                                this.Text = cal.Calendar.SelectionStart.ToString("yyyyMMdd");
 
                                 // 入力時エンター押下制御
                                 if (_IsEnterMove)
@@ -854,6 +854,9 @@ namespace BizControls
                                 }
                             }
                         }
+                        // 閉じたカレンダーとフォントを破棄する
+                        cal.bizCalendar1.Font.Dispose();
+                        cal.Dispose();
 
 
                     }

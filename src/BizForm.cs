@@ -203,10 +203,11 @@ namespace BizControls
         /// <param name="m"></param>
         protected override void WndProc(ref System.Windows.Forms.Message m) 
         {
-            // 274 is WM_SYSCOMMAND. The close command from the [×] button, the system menu or
-            // ALT+F4 arrives here, and returning early stops it from reaching the form. Close()
-            // called from code does not go through this path.
-            if (m.Msg == 274 && m.WParam.ToInt32() == SC_CLOSE)
+            // 274 is WM_SYSCOMMAND. The close command from the [×] button, the system menu,
+            // ALT+F4 or a double-click on the icon arrives here, and returning early stops it from
+            // reaching the form. The low four bits are used by the system, so they are masked off.
+            // Close() called from code does not go through this path.
+            if (m.Msg == 274 && (m.WParam.ToInt32() & 0xFFF0) == SC_CLOSE)
             {
                 // 閉じるが無効であれば
                 if (!this.AllowCloseCommand)

@@ -216,6 +216,7 @@ namespace BizControls
                 // Every resize is forced back to 130 by 23, the size of the backdrop, so the part
                 // boxes laid out at fixed points stay aligned over the dots.
                 this.Size = this._FixedSize;
+                base.OnResize(e);
             }
             catch
             {
@@ -288,8 +289,12 @@ namespace BizControls
                         textBox.Text = "0";
                     }
 
-                    //先頭の0も取る
-                    textBox.Text = string.Format("{0}", Convert.ToInt32(textBox.Text));
+                    //先頭の0も取る(数として読めない部分はそのまま返す)
+                    int number;
+                    if (int.TryParse(textBox.Text, out number))
+                    {
+                        textBox.Text = string.Format("{0}", number);
+                    }
                 }
 
                 rtn = this.txtIP1st.Text + "." + this.txtIP2nd.Text + "." + this.txtIP3rd.Text + "." + this.txtIP4th.Text;
@@ -311,8 +316,8 @@ namespace BizControls
         /// <returns>bool値</returns>
         protected bool IsCorrect(string number)
         {
-            // An empty part is treated as 0 and counts as valid. Only a non-number or a value
-            // above 255 fails; a negative value would pass this check.
+            // An empty part is treated as 0 and counts as valid. A non-number, a negative value
+            // or a value above 255 fails.
             number = number == "" ? "0" : number;
 
             int convert;
@@ -323,7 +328,7 @@ namespace BizControls
                 return false;
             }
 
-            if (convert > 255)
+            if (convert > 255 || convert < 0)
             {
                 return false;
             }
@@ -562,16 +567,16 @@ namespace BizControls
             {
                 IPAddress outValue;
                 // IPAddress.TryParse also accepts shorter forms such as "10.1" or a bare integer,
-                // and the round trip through ToString expands them to four dotted parts.
+                // and the round trip through ToString expands them to four dotted parts. An IPv6
+                // address parses too, but has no four parts, so it is refused like any other text.
                 bool retcode = System.Net.IPAddress.TryParse(value, out outValue);
 
-                if (!retcode)
+                if (!retcode || outValue.AddressFamily != System.Net.Sockets.AddressFamily.InterNetwork)
                 {
                     throw new System.FormatException("入力した値はIPアドレスの形式ではありません。");
                 }
 
-                // The split assumes four parts; an IPv6 string parses but has no dots, so indexing
-                // past ipAddr[0] throws.
+                // Only an IPv4 address reaches here, so the split gives four parts.
                 string[] ipAddr = outValue.ToString().Split('.');
 
                 this.txtIP1st.Text = ipAddr[0];
@@ -622,7 +627,7 @@ namespace BizControls
         [Category("BizControls"),
          Description("フォーカス取得時、着色を行う場合において、着色する色を取得または設定します。"),
          TypeConverter(typeof(ColorConverter)),
-         DefaultValue(typeof(System.Drawing.SystemColors), "Window")]
+         DefaultValue(typeof(Color), "Window")]
         public Color FocusColor
         {
             get

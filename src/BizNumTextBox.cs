@@ -357,8 +357,7 @@ namespace BizControls
             set
             {
                 // Text is set first so that InitValue holds the raw value passed in. The text is
-                // then reformatted, so IsDirty compares the formatted text against this raw
-                // string.
+                // then reformatted, so IsDirty compares the two as numbers.
                 this.Text = value;
                 strInitValue = value;
                 ChangeFormat();
@@ -531,7 +530,7 @@ namespace BizControls
         {
             if (char.IsControl(eKeyPress.KeyChar))
             {
-                if (eKeyPress.KeyChar == (char)(int)Keys.Back)
+                if (eKeyPress.KeyChar == (char)(int)Keys.Back && !ReadOnly)
                 {
                     //バックスペースの場合
                     if (this.SelectionLength == 0 && (this.SelectionStart == 0 || (CurrencySymbolPosition == Position.Front && this.SelectionStart - CurrencySymbol.Length == 0)))
@@ -668,7 +667,10 @@ namespace BizControls
         /// <param name="eventArgs"></param>
         private void OnPaste(EventArgs eventArgs)
         {
-            // Only the Unicode text format is read; a clipboard without text pastes nothing.
+            // Only the Unicode text format is read; a clipboard without text pastes nothing, and
+            // neither does a ReadOnly box.
+            if (this.ReadOnly)
+                return;
             IDataObject iDataObject = Clipboard.GetDataObject();
             object data = iDataObject.GetData(System.Windows.Forms.DataFormats.UnicodeText);
             if (data == null)
@@ -696,76 +698,78 @@ namespace BizControls
             // Tries the edit on a hidden copy of this control with the same lengths, limits, text
             // and selection, so the result can be tested without touching the visible text. It
             // does not copy the currency symbol settings. One control instance is built for each
-            // keystroke checked.
-            BizNumTextBox tempTextBox = new BizNumTextBox();
-            tempTextBox.LengthDecimal = this.LengthDecimal;
-            tempTextBox.LengthInteger = this.LengthInteger;
-            tempTextBox.MaxValue = this.MaxValue;
-            tempTextBox.MinimumValue = this.MinimumValue;
-            tempTextBox.Text = this.Text;
-            tempTextBox.SelectionStart = this.SelectionStart;
-            tempTextBox.SelectionLength = this.SelectionLength;
-
-            // A sign is not inserted into the trial text; OnKeyPress flips the sign separately, so
-            // only the current value is range-checked.
-            if ((inputString != "-") && (inputString != "+"))
+            // keystroke checked, and disposed once the check is done.
+            using (BizNumTextBox tempTextBox = new BizNumTextBox())
             {
-                tempTextBox.SelectedText = inputString;
-            }
+                tempTextBox.LengthDecimal = this.LengthDecimal;
+                tempTextBox.LengthInteger = this.LengthInteger;
+                tempTextBox.MaxValue = this.MaxValue;
+                tempTextBox.MinimumValue = this.MinimumValue;
+                tempTextBox.Text = this.Text;
+                tempTextBox.SelectionStart = this.SelectionStart;
+                tempTextBox.SelectionLength = this.SelectionLength;
 
-            if (!ToDecimal(tempTextBox.Text, out value))
-            {
-                return false;
-            }
-            else
-            {
-                //フォーマットにより、数値が変化してしまうので
-                //変化するように、素のまま変化させる
-                Int64 roundedValue = Convert.ToInt64(Math.Floor(Convert.ToDecimal(value) * Convert.ToDecimal(Math.Pow(10, lengthDecimal))));
-                value = (decimal)roundedValue / Convert.ToDecimal(Math.Pow(10, lengthDecimal));
-
-                if (value > MaxValue)
+                // A sign is not inserted into the trial text; OnKeyPress flips the sign
+                // separately, so only the current value is range-checked.
+                if ((inputString != "-") && (inputString != "+"))
                 {
-                    return false;
+                    tempTextBox.SelectedText = inputString;
                 }
 
-                if (value < MinimumValue)
+                if (!ToDecimal(tempTextBox.Text, out value))
                 {
                     return false;
-                }
-
-                // An integer part of LengthInteger digits at most. Example with LengthInteger 5:
-                // values of 100000 and up are refused.
-                if (value >= Convert.ToDecimal(Math.Pow(10, LengthInteger)))
-                {
-                    return false;
-                }
-
-                //小数点以下の桁数も考慮する
-                if (LengthDecimal > 0)
-                {
-                    string tempText = tempTextBox.Text;
-                    if (!string.IsNullOrEmpty(CurrencySymbol))
-                        tempText = tempText.Replace(CurrencySymbol, "");
-                    tempText = tempText.Replace(",", "").Trim();
-                    if (tempText.IndexOf(".") >= 0)
-                    {
-                        // LengthDecimal + 1 digits are allowed because a typed digit lands among
-                        // the fixed decimal places before TextChanged truncates the extra one.
-                        if (tempText.Substring(tempText.IndexOf(".") + 1).Length > (LengthDecimal + 1))
-                        {
-                            return false;
-                        }
-                    }
                 }
                 else
                 {
-                    // With no decimal places, any input containing a dot is refused.
-                    if (inputString.IndexOf(".") >= 0)
-                        return false;
-                }
+                    //フォーマットにより、数値が変化してしまうので
+                    //変化するように、素のまま変化させる
+                    Int64 roundedValue = Convert.ToInt64(Math.Floor(Convert.ToDecimal(value) * Convert.ToDecimal(Math.Pow(10, lengthDecimal))));
+                    value = (decimal)roundedValue / Convert.ToDecimal(Math.Pow(10, lengthDecimal));
 
-                return true;
+                    if (value > MaxValue)
+                    {
+                        return false;
+                    }
+
+                    if (value < MinimumValue)
+                    {
+                        return false;
+                    }
+
+                    // An integer part of LengthInteger digits at most. Example with LengthInteger 5:
+                    // values of 100000 and up are refused.
+                    if (value >= Convert.ToDecimal(Math.Pow(10, LengthInteger)))
+                    {
+                        return false;
+                    }
+
+                    //小数点以下の桁数も考慮する
+                    if (LengthDecimal > 0)
+                    {
+                        string tempText = tempTextBox.Text;
+                        if (!string.IsNullOrEmpty(CurrencySymbol))
+                            tempText = tempText.Replace(CurrencySymbol, "");
+                        tempText = tempText.Replace(",", "").Trim();
+                        if (tempText.IndexOf(".") >= 0)
+                        {
+                            // LengthDecimal + 1 digits are allowed because a typed digit lands among
+                            // the fixed decimal places before TextChanged truncates the extra one.
+                            if (tempText.Substring(tempText.IndexOf(".") + 1).Length > (LengthDecimal + 1))
+                            {
+                                return false;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        // With no decimal places, any input containing a dot is refused.
+                        if (inputString.IndexOf(".") >= 0)
+                            return false;
+                    }
+
+                    return true;
+                }
             }
         }
 
@@ -807,10 +811,11 @@ namespace BizControls
                         e.Handled = true;
                     }
                 }
-                else if (((string)e.KeyChar.ToString()) == "-")
+                else if (((string)e.KeyChar.ToString()) == "-" && !ReadOnly)
                 {
                     // Minus toggles the sign of the whole value instead of inserting a character,
-                    // and only when MinimumValue allows negatives; otherwise it is dropped.
+                    // and only when MinimumValue allows negatives; otherwise it is dropped. A
+                    // ReadOnly box leaves its sign as it is.
                     if (MinimumValue < 0)
                     {
                         if (this.Text.IndexOf("-") != -1)
@@ -831,7 +836,7 @@ namespace BizControls
                         e.Handled = true;
                     }
                 }
-                else if (((string)e.KeyChar.ToString()) == "+")
+                else if (((string)e.KeyChar.ToString()) == "+" && !ReadOnly)
                 {
                     // Plus always makes the value positive and is never inserted.
                     if (this.Text.IndexOf("-") != -1)
@@ -1550,9 +1555,17 @@ namespace BizControls
         /// <returns>値が異なる場合true</returns>
         public bool IsDirty()
         {
-            // A plain string comparison against the displayed text, so formatting differences
-            // count as changes.
-            return strInitValue != this.Text;
+            // Where both parse as numbers they are compared as numbers, so an InitValue of "10"
+            // matches "10.00" or "$10"; otherwise the strings are compared, a never-set InitValue
+            // as "".
+            string initText = strInitValue ?? string.Empty;
+            decimal initNumber;
+            decimal textNumber;
+            if (ToDecimal(initText, out initNumber) && ToDecimal(this.Text, out textNumber))
+            {
+                return initNumber != textNumber;
+            }
+            return initText != this.Text;
         }
 
         /// <summary>

@@ -160,10 +160,15 @@ namespace BizControls
                 if (minValue != value)
                 {
                     // Values outside 0 to 999999999, or not below MaxValue, are dropped without an
-                    // error. To move the range upward, set MaxValue before MinValue.
+                    // error. To move the range upward, set MaxValue before MinValue. A Value left
+                    // below the new minimum is raised to it.
                     if (value >= 0 && value <= 999999999 && value < MaxValue)
                     {
                         minValue = value;
+                        if (this.value < minValue)
+                        {
+                            Value = minValue;
+                        }
                         Resize();
                     }
                 }
@@ -189,10 +194,15 @@ namespace BizControls
                 if (maxValue != value)
                 {
                     // Values outside 0 to 999999999, or not above MinValue, are dropped without an
-                    // error. To move the range downward, set MinValue before MaxValue.
+                    // error. To move the range downward, set MinValue before MaxValue. A Value left
+                    // above the new maximum is lowered to it.
                     if (value >= 0 && value <= 999999999 && value > MinValue)
                     {
                         maxValue = value;
+                        if (this.value > maxValue)
+                        {
+                            Value = maxValue;
+                        }
                         Resize();
                     }
                 }
@@ -210,7 +220,7 @@ namespace BizControls
         [TypeConverter(typeof(ColorConverter))]
         [Category("BizControls")]
         [Description("下位の色を取得または設定します。")]
-        [DefaultValue(typeof(SystemColors), "Window")]
+        [DefaultValue(typeof(Color), "Lime")]
         public Color LowerColor
         {
             get { return lowerColor; }
@@ -235,7 +245,7 @@ namespace BizControls
         [TypeConverter(typeof(ColorConverter))]
         [Category("BizControls")]
         [Description("上位の色を取得または設定します。")]
-        [DefaultValue(typeof(SystemColors), "Window")]
+        [DefaultValue(typeof(Color), "DarkGreen")]
         public Color HigherColor
         {
             get { return higherColor; }

@@ -344,7 +344,7 @@ namespace BizControls
         [Category("BizControls")]
         [Description("フォーカス取得時、着色を行う場合において、着色する色を取得または設定します。")]
         [TypeConverter(typeof(System.Drawing.ColorConverter))]
-        [DefaultValue(typeof(SystemColors), "Window")]
+        [DefaultValue(typeof(Color), "Window")]
         public Color FocusColor
         {
             get
@@ -691,7 +691,7 @@ namespace BizControls
                 // Paste is taken over only when the character limit could hold more bytes than
                 // MaxByteLength allows. For example, MaxLength 10 can hold 20 bytes of two-byte
                 // characters, so a MaxByteLength of 15 needs the byte check. Otherwise the base
-                // paste handles it.
+                // paste handles it, once the text has passed the same character-class check.
                 case 0x0302: // WM_PASTE
                     {
 					    if(this.MaxLength * 2 > this.MaxByteLength)
@@ -699,6 +699,11 @@ namespace BizControls
                             this.OnPaste(new System.EventArgs());
                             // The base handler is skipped here because OnPaste has already
                             // inserted the text, or has chosen to insert nothing.
+                            return;
+                        }
+                        object pasteText = Clipboard.GetDataObject().GetData(DataFormats.UnicodeText);
+                        if (pasteText != null && CheckAttribute(pasteText.ToString()) == false)
+                        {
                             return;
                         }
                         break;

@@ -177,12 +177,12 @@ namespace BizControls
                         {
                             while (!reader.EndOfStream)
                             {
-                                // Each line must have at least two comma-separated fields or
-                                // indexing line[1] throws; a comma inside an address cuts it
+                                // A line without two comma-separated fields, such as a blank
+                                // last line, is skipped; a comma inside an address cuts it
                                 // short.
                                 string[] line = reader.ReadLine().Split(',');
                                 // For duplicate zip keys the first line wins.
-                                if (!dictionary.ContainsKey(line[0]))
+                                if (line.Length > 1 && !dictionary.ContainsKey(line[0]))
                                     dictionary.Add(line[0], line[1]);
                             }
                             createdDictionary = true;
@@ -508,24 +508,30 @@ namespace BizControls
                     // Prefix match: a partial code such as "123" finds every zip beginning with
                     // it.
                     p.Value = zipCode + "%";
-                    // The parameter is added to the shared command and removed afterwards; if Fill
-                    // throws, it stays attached and the next lookup has two parameters.
+                    // The parameter is added to the shared command and removed afterwards, even
+                    // when Fill throws, so the next lookup has only its own parameter.
                     command.Parameters.Add(p);
-                    da.SelectCommand = command;
-                    dt.Clear();
-                    DataTable table = new DataTable();
-                    da.Fill(table);
-                    for (int i = 0; i < table.Rows.Count; i++)
+                    try
                     {
-                        string[] res = table.Rows[i][1].ToString().Split('|');
-                        for (int j = 0; j < res.Length; j++)
+                        da.SelectCommand = command;
+                        dt.Clear();
+                        DataTable table = new DataTable();
+                        da.Fill(table);
+                        for (int i = 0; i < table.Rows.Count; i++)
                         {
-                            object[] args = new object[] { table.Rows[i][0], res[j] };
-                            object[] val = args;
-                            dt.Rows.Add(val);
+                            string[] res = table.Rows[i][1].ToString().Split('|');
+                            for (int j = 0; j < res.Length; j++)
+                            {
+                                object[] args = new object[] { table.Rows[i][0], res[j] };
+                                object[] val = args;
+                                dt.Rows.Add(val);
+                            }
                         }
                     }
-                    command.Parameters.Remove(p);
+                    finally
+                    {
+                        command.Parameters.Remove(p);
+                    }
                 }
 
                 // Several candidates open a picker dialog, and its choice replaces both the zip
@@ -537,6 +543,7 @@ namespace BizControls
                     formAddress.ShowDialog(this);
                     this.zipCode = formAddress.ZipCode;
                     this.address = formAddress.Address;
+                    formAddress.Dispose();
                 }
                 else if (dt.Rows.Count != 0)
                 {

@@ -135,9 +135,9 @@ namespace BizControls
                 }
 
                 // ワーキングエリアをオーバーした場合は移動
-                if (pos.X < 0)
+                if (pos.X < workingArea.X)
                 {
-                    pos.X = 0;
+                    pos.X = workingArea.X;
                 }
                 else if (pos.X > workingArea.Width + workingArea.X - this.Width)
                 {
@@ -146,15 +146,15 @@ namespace BizControls
                     pos.X = workingArea.Width + workingArea.X - this.Width;
                 }
 
-                if (pos.Y < 0)
+                if (pos.Y < workingArea.Y)
                 {
-                    pos.Y = 0;
+                    pos.Y = workingArea.Y;
                 }
                 else if (pos.Y > workingArea.Height + workingArea.Y - this.Height)
                 {
                     // There is no room below, so the form moves above the control. If it still
                     // overflows, it is pinned to the bottom of the working area.
-                    pos.Y -= this.Height + workingArea.Y + controlSize.Height;
+                    pos.Y -= this.Height + controlSize.Height;
                     if (pos.Y + this.Height > workingArea.Height + workingArea.Y)
                     {
                         pos.Y = workingArea.Height + workingArea.Y - this.Height;

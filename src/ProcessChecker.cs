@@ -73,6 +73,14 @@ namespace BizControls
         private static extern bool CloseHandle(IntPtr handle);
 
         /// <summary>
+        /// ConvertStringSidToSidで確保された領域を解放する
+        /// </summary>
+        /// <param name="hMem"></param>
+        /// <returns></returns>
+        [DllImport("kernel32")]
+        private static extern IntPtr LocalFree(IntPtr hMem);
+
+        /// <summary>
         /// SIDを文字列に変換する
         /// </summary>
         /// <param name="pSID"></param>
@@ -197,9 +205,12 @@ namespace BizControls
                                     ptrUserToken,
                                     typeof(TOKEN_USER)
                                     );
-                    // This pointer points into ptrUserToken, which is freed in the finally block
-                    // below before the caller converts the SID.
-                    sidPointer = TokenUser.User.Sid;
+                    // TokenUser.User.Sid points into ptrUserToken, which is freed in the finally
+                    // block below, so the caller gets a copy of the SID made through its string
+                    // form. The caller frees the copy with LocalFree.
+                    string sidString = null;
+                    bResult = ConvertSidToStringSid(TokenUser.User.Sid, ref sidString)
+                        && ConvertStringSidToSid(sidString, ref sidPointer);
                 }
             }
             catch
@@ -229,14 +240,16 @@ namespace BizControls
             {
                 IntPtr psid = IntPtr.Zero;
 
-                Process process = Process.GetProcessById(ProcessId);
-
                 // Throws for an unknown or exited process id; the catch turns that into an empty
                 // SID.
-                if (TryGetSidPointerFromProcessHandle(process.Handle, out psid))
+                using (Process process = Process.GetProcessById(ProcessId))
                 {
-                    // SIDの文字列表現を取得
-                    ConvertSidToStringSid(psid, ref security_SID);
+                    if (TryGetSidPointerFromProcessHandle(process.Handle, out psid))
+                    {
+                        // SIDの文字列表現を取得
+                        ConvertSidToStringSid(psid, ref security_SID);
+                        LocalFree(psid);
+                    }
                 }
             }
             catch
@@ -260,6 +273,7 @@ namespace BizControls
             System.Security.Principal.WindowsIdentity currentUser = System.Security.Principal.WindowsIdentity.GetCurrent();
             // Current user's SID string, compared case-insensitively below.
             string currentSID = currentUser.User.Value;
+            currentUser.Dispose();
 
             // プロセスの所有者のSIDを取得
             string processouwnerSID = GetSIDFromProcessId(ProcessId);

@@ -106,6 +106,13 @@ namespace BizControls
                 break;
             }
 
+            // 調べたプロセスのハンドルを解放する
+            foreach (Process p2 in ps)
+            {
+                p2.Dispose();
+            }
+            p.Dispose();
+
             return handle;
         }
 

@@ -67,22 +67,22 @@ namespace SysTools
 
             public static bool CheckInputAlphaUpper(string str)
             {
-                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[A-Z]+.*$");
+                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[A-Z]+.*$", System.Text.RegularExpressions.RegexOptions.Singleline);
                 return reg1.IsMatch(str);
             }
             public static bool CheckInputAlphaLower(string str)
             {
-                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[a-z]+.*$");
+                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[a-z]+.*$", System.Text.RegularExpressions.RegexOptions.Singleline);
                 return reg1.IsMatch(str);
             }
             public static bool CheckInputNumeric(string str)
             {
-                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[0-9]+.*$");
+                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[0-9]+.*$", System.Text.RegularExpressions.RegexOptions.Singleline);
                 return reg1.IsMatch(str);
             }
             public static bool CheckInputKanaHalf(string str)
             {
-                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[｡-ﾟ]+.*$");
+                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[｡-ﾟ]+.*$", System.Text.RegularExpressions.RegexOptions.Singleline);
                 return reg1.IsMatch(str);
             }
 
@@ -96,7 +96,7 @@ namespace SysTools
             public static bool CheckInputSymbol(string str)
             {
                 //!, ", #, $, %, &, ', (, ), ~, |, `, @, :, /, ., ;, =, ^, -
-                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[!-/:-@\\[-`{-~]+.*$");
+                System.Text.RegularExpressions.Regex reg1 = new System.Text.RegularExpressions.Regex("^.*[!-/:-@\\[-`{-~]+.*$", System.Text.RegularExpressions.RegexOptions.Singleline);
                 return reg1.IsMatch(str);
             }
 

@@ -23,14 +23,21 @@ namespace BizControls.Tests
             }
             text.DirtyCheck = num.DirtyCheck = date.DirtyCheck = ip.DirtyCheck = check.DirtyCheck = radio.DirtyCheck = true;
             text.InitValue = "abc";
-            num.InitValue = "10";
-            date.InitValue = "2024/03/05";
+            num.InitValue = "1000";
+            date.InitValue = "20240305";
             ip.InitValue = "10.0.0.1";
             using (Ui.Show(new Form(), other, text, num, date, ip, check, radio))
             {
-                // 値を変えずに離れても通知されない
-                text.Select();
+                // 値を変えずに離れても通知されない(桁区切りの付いた数値、区切りのない日付、空の日付も同じ)
+                foreach (Control control in new Control[] { text, num, date, ip })
+                {
+                    control.Select();
+                    other.Select();
+                }
+                date.InitValue = "";
+                date.Select();
                 other.Select();
+                date.InitValue = "20240305";
                 Assert.Equal(0, checker.Count);
 
                 int expected = 0;

@@ -41,7 +41,7 @@ namespace BizControls.Tests
 
             protected override void DefWndProc(ref Message m)
             {
-                if (m.Msg == 0x0112 && m.WParam.ToInt32() == 0xF060)
+                if (m.Msg == 0x0112 && (m.WParam.ToInt32() & 0xFFF0) == 0xF060)
                 {
                     this.CloseCommands++;
                 }
@@ -59,6 +59,8 @@ namespace BizControls.Tests
                 Message close = Message.Create(form.Handle, 0x0112, (IntPtr)0xF060, IntPtr.Zero);
                 form.AllowCloseCommand = false;
                 Ui.Call(form, typeof(Form), "WndProc", close);
+                // アイコンのダブルクリックは下位の 4 ビットが立った閉じるコマンドになる
+                Ui.Call(form, typeof(Form), "WndProc", Message.Create(form.Handle, 0x0112, (IntPtr)0xF062, IntPtr.Zero));
                 Assert.Equal(0, form.CloseCommands);
 
                 form.AllowCloseCommand = true;

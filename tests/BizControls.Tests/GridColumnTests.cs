@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
@@ -59,7 +60,26 @@ namespace BizControls.Tests
                 Ui.Call(grid, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(0, 0));
                 Assert.Equal(false, grid[0, 0].Value);
                 Assert.Equal(1, checker.Count);
+
+                // データベースの null は null と同じく、最初のクリックでチェックになる
+                grid[0, 0].Value = DBNull.Value;
+                Ui.Call(grid, typeof(DataGridView), "OnCellClick", new DataGridViewCellEventArgs(0, 0));
+                Assert.Equal(true, grid[0, 0].Value);
             }
+        }
+
+        [Fact]
+        public void CheckBoxEditingControlCarriesCheckedState()
+        {
+            BizDataGridViewCheckBoxEditingControl control = new BizDataGridViewCheckBoxEditingControl();
+            control.EditingControlFormattedValue = true;
+            Assert.True(control.Checked);
+            Assert.Equal(true, control.EditingControlFormattedValue);
+
+            control.EditingControlValueChanged = false;
+            control.Checked = false;
+            Assert.True(control.EditingControlValueChanged);
+            Assert.Equal(false, control.EditingControlFormattedValue);
         }
 
         [Fact]
@@ -77,6 +97,12 @@ namespace BizControls.Tests
             grid.Attach(checker);
             using (Ui.Show(new Form(), grid))
             {
+                // 値のない新しいセル
+                ((BizDataGridViewTextBoxCell)grid[0, 0]).InitValue = "";
+                Assert.Equal("", ((BizDataGridViewTextBoxCell)grid[0, 0]).InitValue);
+                Assert.Equal(0m, ((BizDataGridViewNumTextBoxCell)grid[1, 0]).CurrentValue);
+                Assert.Equal(0m, num.CurrentValue);
+
                 grid.CurrentCell = grid[0, 0];
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = "12";
@@ -109,8 +135,29 @@ namespace BizControls.Tests
                 int disabled = Ui.Darkest(grid, grid.GetCellDisplayRectangle(0, 1, false));
                 Assert.True(enabled + 40 < disabled);
 
+                // 無効のグリッドで複製された行も、グリッドが有効に戻れば有効
+                grid.Enabled = false;
+                grid.Rows.AddCopy(0);
+                grid.Enabled = true;
+                Assert.True(((BizDataGridViewButtonCell)grid[0, 2]).Enabled);
+
                 column.Enabled = false;
                 Assert.False(((BizDataGridViewButtonCell)grid[0, 0]).Enabled);
+            }
+
+            // 行に属さない(共有行と同じく行番号 -1 の)無効セルも、渡された値とスタイルで文字を描く
+            BizDataGridViewButtonCell cell = new BizDataGridViewButtonCell();
+            cell.Enabled = false;
+            DataGridViewCellStyle style = new DataGridViewCellStyle();
+            style.Font = Control.DefaultFont;
+            style.BackColor = Color.White;
+            Rectangle bounds = new Rectangle(0, 0, 100, 30);
+            using (Bitmap bitmap = new Bitmap(bounds.Width, bounds.Height))
+            using (Graphics graphics = Graphics.FromImage(bitmap))
+            {
+                Ui.Call(cell, typeof(DataGridViewButtonCell), "Paint", graphics, bounds, bounds, -1, DataGridViewElementStates.None,
+                    "WWWW", "WWWW", "", style, new DataGridViewAdvancedBorderStyle(), DataGridViewPaintParts.All);
+                Assert.True(Ui.Darkest(bitmap, bounds) < 200);
             }
         }
     }

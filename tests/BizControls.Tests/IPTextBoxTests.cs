@@ -36,6 +36,10 @@ namespace BizControls.Tests
                 ip.Controls["txtIP3rd"].Text = "300";
                 ip.Controls["txtIP4th"].Select();
                 Assert.Equal(1, incorrect);
+
+                // 数として読めない部分があっても、値はそのまま読める
+                ip.Controls["txtIP3rd"].Text = "1a";
+                Assert.Equal("192.168.1a.1", ip.Text);
             }
         }
 

@@ -100,5 +100,22 @@ namespace BizControls.Tests
                 Assert.Equal("abc", box.Text);
             }
         }
+
+        [Fact]
+        public void ReadOnlyBoxIgnoresPasteSignAndBackspace()
+        {
+            BizNumTextBox box = new BizNumTextBox();
+            box.ReadOnly = true;
+            using (Ui.Show(new Form(), box))
+            {
+                box.Text = "100";
+                box.Select();
+                box.SelectAll();
+                Clipboard.SetText("5");
+                Ui.Call(box, typeof(TextBox), "WndProc", Message.Create(box.Handle, 0x0302, System.IntPtr.Zero, System.IntPtr.Zero));
+                Ui.Press(box, "\b-");
+                Assert.Equal("100", box.Text);
+            }
+        }
     }
 }

@@ -50,6 +50,13 @@ namespace BizControls.Tests
                 Ui.Call(label, typeof(Control), "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120));
                 Assert.Equal(100, bar.Value);
                 Assert.Equal(3, changes);
+
+                // 範囲を狭めると、値は新しい範囲に収まる
+                bar.MaxValue = 80;
+                Assert.Equal(80, bar.Value);
+                bar.Value = 10;
+                bar.MinValue = 20;
+                Assert.Equal(20, bar.Value);
             }
         }
     }

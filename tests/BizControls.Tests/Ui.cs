@@ -91,17 +91,25 @@ namespace BizControls.Tests
             using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
             {
                 control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-                int darkest = 255;
-                for (int x = area.Left + 3; x < area.Right - 3; x++)
-                {
-                    for (int y = area.Top + 3; y < area.Bottom - 3; y++)
-                    {
-                        Color c = bitmap.GetPixel(x, y);
-                        darkest = Math.Min(darkest, (c.R + c.G + c.B) / 3);
-                    }
-                }
-                return darkest;
+                return Darkest(bitmap, area);
             }
+        }
+
+        /// <summary>
+        /// 画像の、指定した範囲(縁の 3 点を除く)で最も暗い点の明るさ(0～255)を返します。
+        /// </summary>
+        public static int Darkest(Bitmap bitmap, Rectangle area)
+        {
+            int darkest = 255;
+            for (int x = area.Left + 3; x < area.Right - 3; x++)
+            {
+                for (int y = area.Top + 3; y < area.Bottom - 3; y++)
+                {
+                    Color c = bitmap.GetPixel(x, y);
+                    darkest = Math.Min(darkest, (c.R + c.G + c.B) / 3);
+                }
+            }
+            return darkest;
         }
 
         /// <summary>
