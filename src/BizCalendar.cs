@@ -173,9 +173,8 @@ namespace BizControls
                     this.Close();
                     break;
 
-                // These keys are combined as flags, so this case matches only when all three are
-                // pressed together. Shift+Tab on its own falls through to the default case.
-                case Keys.Shift | Keys.Tab | Keys.Back:
+                // Shift+Tab でも Tab と同じく閉じる（呼出し元が逆方向へフォーカス移動する）
+                case Keys.Shift | Keys.Tab:
                     _ExitKey = keyData;
                     this.Close();
                     break;

@@ -117,7 +117,7 @@ namespace BizControls
             if (result == false)
             {
                 //シフトタブくさいやり方だけど、なんとか動作するのでこれで…
-                Keys f = Keys.LButton | Keys.Back | Keys.Control | Keys.Alt;
+                Keys f = Keys.Tab | Keys.Control | Keys.Alt;
                 return this.ProcessDialogKey(f);
             }
             else

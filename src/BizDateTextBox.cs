@@ -831,7 +831,7 @@ namespace BizControls
                                     this.Parent.SelectNextControl(this, changeReverse, true, true, true);
                                 }
                             }
-                            else if ((cal.ExitKey == Keys.Tab) || (cal.ExitKey == (Keys.LButton | Keys.Back | Keys.Shift)))
+                            else if ((cal.ExitKey == Keys.Tab) || (cal.ExitKey == (Keys.Shift | Keys.Tab)))
                             {
                                 // Shiftキー押下時は逆方向
                                 bool changeReverse = (ModifierKeys & Keys.Shift) != Keys.Shift;

@@ -1308,7 +1308,7 @@ namespace BizControls
                                     this.SelectionStart -= 1;
                                 }
                             }
-                            else if (keys == Keys.Oemplus || keys == Keys.OemMinus || ((char)((int)keys)).ToString() == "k" || ((char)((int)keys)).ToString() == "m")
+                            else if (keys == Keys.Oemplus || keys == Keys.OemMinus || keys == Keys.Add || keys == Keys.Subtract)
                             {
                                 this.SelectionStart -= 1;
                             }
