@@ -384,10 +384,7 @@ namespace BizControls
                     // '\r' is the KeyChar produced by the Enter key.
                     if (e_.KeyChar == '\r')
                     {
-                        BizCheckBox ctl = new BizCheckBox();
-                        ctl = this;
-                        Control f = new Control();
-                        f = ctl;
+                        Control f = this;
                         // Walks up parents to the owning Form; if the control is not hosted in a
                         // Form, f becomes null and the next step throws.
                         while (!(f is Form))
@@ -396,7 +393,7 @@ namespace BizControls
                         }
                         // Moves forward in tab order, tab-stop controls only, nested containers
                         // included, wrapping round to the first control.
-                        f.SelectNextControl(ctl, true, true, true, true);
+                        f.SelectNextControl(this, true, true, true, true);
                         // Marks Enter handled so the checkbox does not also act on it.
                         e_.Handled = true;
                     }

@@ -680,20 +680,14 @@ namespace BizControls
                 {
                     if (e.KeyChar == '\r')
                     {
-                        // The control is constructed here but never used; currentObj is set to
-                        // this on the next line.
-                        BizDateTextBox currentObj = new BizDateTextBox();
-                        // 呼出し元のインスタンスを退避
-                        currentObj = this;
                         // 親フォームを探す
-                        Control targetCtrl = new Control();
                         // The walk up to the Form assumes one exists above this control. With no
                         // Form ancestor, Parent eventually becomes null and the loop throws.
-                        targetCtrl = currentObj;
+                        Control targetCtrl = this;
                         // フォームにたどり着くまでループ
                         do { targetCtrl = targetCtrl.Parent; } while (!(targetCtrl is Form));
                         // 次のTABストップのコントロールへ前方に循環してフォーカス移動
-                        targetCtrl.SelectNextControl(currentObj, true, true, true, true);
+                        targetCtrl.SelectNextControl(this, true, true, true, true);
                         // Enterキーが押された動作を無効にする。
                         e.Handled = true;
                     }

@@ -844,19 +844,16 @@ namespace BizControls
         {
             try
             {
-                BizTextBox CastedSender = (BizTextBox)sender;
+                BizTextBox txt = (BizTextBox)sender;
 
                 if (this._IsEnterMove && e.KeyChar == '\r')
                 {
                     // From the last part, Enter must leave the whole control, so it climbs to the
                     // owning Form and continues in tab order from there; a control not hosted in a
                     // Form would walk off to a null parent.
-                    if (CastedSender.Name == "txtIP4th")
+                    if (txt.Name == "txtIP4th")
                     {
-                        BizTextBox CastedSender_2 = new BizTextBox();
-                        CastedSender_2 = CastedSender;
-                        Control container = new Control();
-                        container = CastedSender_2;
+                        Control container = txt;
 
                         do
                         {
@@ -864,7 +861,7 @@ namespace BizControls
                         }
                         while (!(container is Form));
 
-                        container.SelectNextControl(CastedSender_2, true, true, true, true);
+                        container.SelectNextControl(txt, true, true, true, true);
                     }
                     else
                     {

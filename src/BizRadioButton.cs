@@ -309,13 +309,7 @@ namespace BizControls
                     if (e.KeyChar == (char)13)
                     {
                         //「ENTER」が押された
-                        BizRadioButton ctl = new BizRadioButton();
-                        //最後に入力した値が設定に入る
-                        ctl = this;
-
-                        // This new Control is discarded right away by the next assignment.
-                        Control parentControl = new Control();
-                        parentControl = ctl;
+                        Control parentControl = this;
 
                         //親コントロールを取得
                         while (!(parentControl is Form))
@@ -327,7 +321,7 @@ namespace BizControls
 
                         //入力されてるラジオボタンの親コントロールから、同じ階層{true}の中から
                         //フォーカスを探し、見つかったらフォーカスを与える{true}
-                        parentControl.SelectNextControl(ctl, true, true, true, true);
+                        parentControl.SelectNextControl(this, true, true, true, true);
 
                         // Marks the Enter key handled so it does not also reach the form's default
                         // handling.

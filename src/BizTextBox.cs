@@ -641,10 +641,7 @@ namespace BizControls
             {
                 if (this._IsEnterMove && e.KeyChar == 0x0D)
                 {//改行コードを受け取ったのであれば
-                    BizTextBox bt = new BizTextBox();
-                    bt = this;
-                    Control parentctl = new Control();
-                    parentctl = bt;
+                    Control parentctl = this;
                     //フォームまで親コントロールをたどる
                     do
                     {
@@ -654,7 +651,7 @@ namespace BizControls
                         parentctl = parentctl.Parent;
                     } while (!(parentctl is Form));
                     //フォーカス移動
-                    parentctl.SelectNextControl(bt, true, true, true, true);
+                    parentctl.SelectNextControl(this, true, true, true, true);
                     // Handled stops the Enter key from reaching the base TextBox after focus has
                     // moved.
                     e.Handled = true;
