@@ -103,7 +103,7 @@ namespace BizControls
 
         #region 背景色以外は必ずbutton1をベースにして再設定
         /// <summary>
-        /// Filled once in InitializeValiable, which runs before InitializeComponent, so these hold
+        /// Filled once in InitializeVariable, which runs before InitializeComponent, so these hold
         /// the defaults of a freshly constructed button.
         /// </summary>
         private bool _UseVisualStyleBackColor = false;
@@ -117,7 +117,7 @@ namespace BizControls
         public BizButton()
         {
             // 変数の初期化
-            InitializeValiable();
+            InitializeVariable();
 
             // コンポーネント初期化
             InitializeComponent();
@@ -131,7 +131,7 @@ namespace BizControls
         /// <summary>
         /// 変数の初期化
         /// </summary>
-        private void InitializeValiable()
+        private void InitializeVariable()
         {
             // フォーカス着色は
             _IsColorCheck = false;

@@ -20,7 +20,7 @@ namespace BizControls
         /// <remarks>
         /// 入力初期値
         /// </remarks>
-        private bool booIntValue;
+        private bool booInitValue;
 
         /// <summary>
         /// 入力変更チェック
@@ -55,8 +55,8 @@ namespace BizControls
             // The value the cell's state is compared against for change detection is read from the
             // owning column's InitValue, not from this property, so setting it here alone does not
             // change what counts as a change.
-            set { booIntValue = value; }
-            get { return booIntValue; }
+            set { booInitValue = value; }
+            get { return booInitValue; }
         }
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace BizControls
 		/// <summary>
 		/// フォーカス取得時に全選択するか
 		/// </summary>
-		private bool _IsColorCheck = false;
+		private bool _IsHighLight = false;
 
 		/// <summary>
 		/// Enterで移動するか
@@ -330,11 +330,11 @@ namespace BizControls
 		{
 			get
 			{
-				return this._IsColorCheck;
+				return this._IsHighLight;
 			}
 			set
 			{
-				this._IsColorCheck = value;
+				this._IsHighLight = value;
 			}
 		}
 
@@ -436,7 +436,7 @@ namespace BizControls
 			this._InputSymbol = true;
 			this._InputSpace = true;
 
-			this._IsColorCheck = false;
+			this._IsHighLight = false;
 			this._IsEnterMove = false;
 
 			this._IsDirtyCheck = false;
@@ -490,18 +490,18 @@ namespace BizControls
 			if (((BizDataGridViewTextBoxColumn)this.OwningColumn).DirtyCheck)
 			{
 				// BizDataGridViewから、変化検知を行っているか取得する
-				IDirtyChecker parent = ((BizDataGridView)this.DataGridView).DirtyChecker;
+				IDirtyChecker checker = ((BizDataGridView)this.DataGridView).DirtyChecker;
 				// With no checker on the grid, dirty detection does nothing even when the column
 				// asks for it.
-				if (parent != null)
+				if (checker != null)
 				{
 					// Compares against the column's InitValue, not this cell's own, as a reference
 					// string compare; the cast fails if formattedValue is not a string.
 					if ((string)formattedValue != ((BizDataGridViewTextBoxColumn)this.OwningColumn).InitValue)
 					{
-						parent.OnDetectDirt();
+						checker.OnDetectDirt();
 					}
-					// parentのフォーム変更時のイベントを発生させる。
+					// checkerのフォーム変更時のイベントを発生させる。
 
 				}
 			}
@@ -533,8 +533,8 @@ namespace BizControls
 				return;
 			}
 
-			BizDataGridViewTextBoxColumn dgvComboBoxColumn = this.OwningColumn as BizDataGridViewTextBoxColumn;
-			if (dgvComboBoxColumn == null)
+			BizDataGridViewTextBoxColumn column = this.OwningColumn as BizDataGridViewTextBoxColumn;
+			if (column == null)
 			{
 				return;
 			}

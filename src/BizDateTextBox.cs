@@ -818,20 +818,20 @@ namespace BizControls
                                 if (_IsEnterMove)
                                 {
                                     // Shiftキー押下時は逆方向
-                                    bool changeReverse = (ModifierKeys & Keys.Shift) != Keys.Shift;
-                                    // changeReverse is true when Shift is not held, so focus moves
+                                    bool forward = (ModifierKeys & Keys.Shift) != Keys.Shift;
+                                    // forward is true when Shift is not held, so focus moves
                                     // forward by default and backward with Shift. This line uses
                                     // the direct Parent, not the Form.
-                                    this.Parent.SelectNextControl(this, changeReverse, true, true, true);
+                                    this.Parent.SelectNextControl(this, forward, true, true, true);
                                 }
                             }
                             else if ((cal.ExitKey == Keys.Tab) || (cal.ExitKey == (Keys.Shift | Keys.Tab)))
                             {
                                 // Shiftキー押下時は逆方向
-                                bool changeReverse = (ModifierKeys & Keys.Shift) != Keys.Shift;
+                                bool forward = (ModifierKeys & Keys.Shift) != Keys.Shift;
                                 // Leaving the calendar with Tab always moves focus, whatever the
                                 // EnterMove setting.
-                                this.Parent.SelectNextControl(this, changeReverse, true, true, true);
+                                this.Parent.SelectNextControl(this, forward, true, true, true);
                             }
                             else if (cal.ExitKey == Keys.Escape || cal.ExitKey == Keys.F4)
                             {
@@ -843,8 +843,8 @@ namespace BizControls
                                 if (_IsEnterMove)
                                 {
                                     // Shiftキー押下時は逆方向
-                                    bool changeReverse = (ModifierKeys & Keys.Shift) != Keys.Shift;
-                                    this.Parent.SelectNextControl(this, changeReverse, true, true, true);
+                                    bool forward = (ModifierKeys & Keys.Shift) != Keys.Shift;
+                                    this.Parent.SelectNextControl(this, forward, true, true, true);
                                 }
                             }
                         }

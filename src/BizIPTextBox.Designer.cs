@@ -53,7 +53,7 @@ namespace BizControls
             this.txtIP4th.Name = "txtIP4th";
             this.txtIP4th.Size = new System.Drawing.Size(26, 16);
             this.txtIP4th.TabIndex = 3;
-            this.txtIP4th.TextChanged += new System.EventHandler(this.txtIPBase_TextChanged);
+            this.txtIP4th.TextChanged += new System.EventHandler(this.txtIP_TextChanged);
             this.txtIP4th.Leave += new System.EventHandler(this.txtIP_Leave);
             // 
             // txtIP1st
@@ -74,7 +74,7 @@ namespace BizControls
             this.txtIP1st.Name = "txtIP1st";
             this.txtIP1st.Size = new System.Drawing.Size(26, 16);
             this.txtIP1st.TabIndex = 0;
-            this.txtIP1st.TextChanged += new System.EventHandler(this.txtIPBase_TextChanged);
+            this.txtIP1st.TextChanged += new System.EventHandler(this.txtIP_TextChanged);
             this.txtIP1st.Leave += new System.EventHandler(this.txtIP_Leave);
             // 
             // txtIP3rd
@@ -95,7 +95,7 @@ namespace BizControls
             this.txtIP3rd.Name = "txtIP3rd";
             this.txtIP3rd.Size = new System.Drawing.Size(26, 16);
             this.txtIP3rd.TabIndex = 2;
-            this.txtIP3rd.TextChanged += new System.EventHandler(this.txtIPBase_TextChanged);
+            this.txtIP3rd.TextChanged += new System.EventHandler(this.txtIP_TextChanged);
             this.txtIP3rd.Leave += new System.EventHandler(this.txtIP_Leave);
             // 
             // txtIP2nd
@@ -116,7 +116,7 @@ namespace BizControls
             this.txtIP2nd.Name = "txtIP2nd";
             this.txtIP2nd.Size = new System.Drawing.Size(26, 16);
             this.txtIP2nd.TabIndex = 1;
-            this.txtIP2nd.TextChanged += new System.EventHandler(this.txtIPBase_TextChanged);
+            this.txtIP2nd.TextChanged += new System.EventHandler(this.txtIP_TextChanged);
             this.txtIP2nd.Leave += new System.EventHandler(this.txtIP_Leave);
             // 
             // txtIPBase

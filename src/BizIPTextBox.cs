@@ -786,34 +786,34 @@ namespace BizControls
                 if (MyTextBox.Name == "txtIP4th")
                     return;  //一番右のテキストボックスの場合
 
-                bool flag = false;
+                bool moveNext = false;
 
                 if (e.KeyCode == Keys.Right)
                 {
                     //右矢印の場合
-                    if (!flag)
+                    if (!moveNext)
                     {
                         // Right arrow moves on only when the caret is at the end, or when the
                         // whole text is selected, as after highlighting.
-                        flag = MyTextBox.SelectionStart == MyTextBox.Text.Length;
+                        moveNext = MyTextBox.SelectionStart == MyTextBox.Text.Length;
                     }
-                    if (!flag)
+                    if (!moveNext)
                     {
-                        flag = MyTextBox.SelectionLength == MyTextBox.Text.Length;
+                        moveNext = MyTextBox.SelectionLength == MyTextBox.Text.Length;
                     }
                 }
                 else if (e.KeyCode == Keys.OemPeriod || e.KeyCode == Keys.Decimal)
                 {
                     //. の場合
-                    if (!flag)
+                    if (!moveNext)
                     {
                         // A period moves on only from a part that already holds text, so a period
                         // typed into an empty part does nothing.
-                        flag = !string.IsNullOrEmpty(MyTextBox.Text);
+                        moveNext = !string.IsNullOrEmpty(MyTextBox.Text);
                     }
                 }
 
-                if (flag)
+                if (moveNext)
                 {
                     //文字列がある、もしくはテキストボックス内の文字列の最後にカーソルがある場合の処理
                     this._IsArrowFocus = true;
@@ -1057,7 +1057,7 @@ namespace BizControls
         /// <summary>
         /// テキスト変更イベント
         /// </summary>
-        private void txtIPBase_TextChanged(object sender, EventArgs e)
+        private void txtIP_TextChanged(object sender, EventArgs e)
         {
             if (this.AutoMove)
             {

@@ -213,7 +213,7 @@ namespace BizControls
             this.CheckedChanged += new EventHandler(this.BizRadioButton_CheckedChanged);
 
             //検証イベント
-            this.Validated += new EventHandler(this.BizRadioBUtton_Validated);
+            this.Validated += new EventHandler(this.BizRadioButton_Validated);
 
             //--KeyPressイベント--
             //キーが押された時
@@ -238,7 +238,7 @@ namespace BizControls
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void BizRadioBUtton_Validated(object sender, EventArgs e)
+        private void BizRadioButton_Validated(object sender, EventArgs e)
         {
             // Reports only on losing focus after validation, not on every checked change.
             try
