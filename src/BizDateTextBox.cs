@@ -346,10 +346,10 @@ namespace BizControls
         // 引数：入力値
         // 引数：残りバイト数
         // 戻り値：入力値
-        private string GetSelectedText(string imputText, int remainByteCount)
+        private string GetSelectedText(string inputText, int remainByteCount)
         {
             // 入力文字列char
-            char[] charStr = imputText.ToCharArray();
+            char[] charStr = inputText.ToCharArray();
             // エンコード
             System.Text.Encoding enc = System.Text.Encoding.GetEncoding("Shift-JIS");
             // 入力文字のbyte数
@@ -737,10 +737,10 @@ namespace BizControls
                     // F4キー押下の場合
                     else if (e.KeyCode == Keys.F4)
                     {
-                        DateTime currenctParseDate;
-                        // If the text does not parse, currenctParseDate stays DateTime.MinValue,
+                        DateTime currentParseDate;
+                        // If the text does not parse, currentParseDate stays DateTime.MinValue,
                         // so the limit check below passes and the calendar still opens.
-                        DateTime.TryParse(this.Text, out currenctParseDate);
+                        DateTime.TryParse(this.Text, out currentParseDate);
 
                         //現在の入力日時の年が9998年より後の時はカレンダー表示を行わない
                         DateTime limitDate;
@@ -748,7 +748,7 @@ namespace BizControls
 
                         // Dates after 9998/12/31 are turned away before the popup opens, which
                         // leaves room near DateTime.MaxValue for the calendar's display.
-                        if (currenctParseDate > limitDate)
+                        if (currentParseDate > limitDate)
                         {
                             return;
                         }

@@ -1191,35 +1191,35 @@ namespace BizControls
                 // early return or a caught exception.
                 this.TextChanged -= new System.EventHandler(BizNumTextBox_TextChanged);
 
-                string phsicalText = "";
+                string physicalText = "";
                 if (!string.IsNullOrEmpty(this.Text))
-                    phsicalText = this.Text.Replace(",", string.Empty);
+                    physicalText = this.Text.Replace(",", string.Empty);
 
                 if (!string.IsNullOrEmpty(CurrencySymbol))
-                    phsicalText = phsicalText.Replace(CurrencySymbol, string.Empty);
+                    physicalText = physicalText.Replace(CurrencySymbol, string.Empty);
 
-                if (phsicalText.IndexOf("-") != -1)
+                if (physicalText.IndexOf("-") != -1)
                 {
                     isPositive = false;
-                    phsicalText = phsicalText.Replace("-", string.Empty);
+                    physicalText = physicalText.Replace("-", string.Empty);
                 }
                 else
                     isPositive = true;
 
                 //空データの場合0にする
-                if (phsicalText == string.Empty)
-                    phsicalText = "0";
+                if (physicalText == string.Empty)
+                    physicalText = "0";
 
-                long intergerPart = 0;
+                long integerPart = 0;
 
-                // The dot is looked up in Text but the substring is cut from phsicalText. That
+                // The dot is looked up in Text but the substring is cut from physicalText. That
                 // works because removing commas, the symbol and the minus keeps the dot present in
                 // both.
                 if (this.Text.IndexOf(".") != -1)
                 {
                     // The integer part must fit in a long; if it does not parse, the text is put
                     // back as it was and no reformatting or cursor fixing happens.
-                    if (!long.TryParse(phsicalText.Substring(0, phsicalText.IndexOf(".")), out intergerPart))
+                    if (!long.TryParse(physicalText.Substring(0, physicalText.IndexOf(".")), out integerPart))
                     {
                         this.Text = tempText;
                         return;
@@ -1227,7 +1227,7 @@ namespace BizControls
                 }
                 else
                 {
-                    if (!long.TryParse(phsicalText, out intergerPart))
+                    if (!long.TryParse(physicalText, out integerPart))
                     {
                         this.Text = tempText;
                         return;
@@ -1236,30 +1236,30 @@ namespace BizControls
 
                 //フォーマットにより、数値が変化してしまうので
                 //変化するように、素のまま変化させる
-                Int64 roundedValue = Convert.ToInt64(Math.Floor(Convert.ToDecimal(phsicalText) * Convert.ToDecimal(Math.Pow(10, lengthDecimal))));
+                Int64 roundedValue = Convert.ToInt64(Math.Floor(Convert.ToDecimal(physicalText) * Convert.ToDecimal(Math.Pow(10, lengthDecimal))));
                 decimal value = (decimal)roundedValue / Convert.ToDecimal(Math.Pow(10, lengthDecimal));
 
                 string returnValue=value.ToString(format);
 
-                phsicalText = returnValue;
+                physicalText = returnValue;
 
                 if (isPositive == false)
                 {
-                    phsicalText = "-" + phsicalText;
+                    physicalText = "-" + physicalText;
                 }
 
                 if (!string.IsNullOrEmpty(CurrencySymbol))
                 {
                     if (CurrencySymbolPosition == Position.Front)
                     {
-                        phsicalText = CurrencySymbol + phsicalText;
+                        physicalText = CurrencySymbol + physicalText;
                     }
                     else if (CurrencySymbolPosition == Position.Back)
                     {
-                        phsicalText += CurrencySymbol;
+                        physicalText += CurrencySymbol;
                     }
                 }
-                this.Text = phsicalText;
+                this.Text = physicalText;
 
                 SetForeColor();
 
@@ -1453,15 +1453,15 @@ namespace BizControls
         private bool ToDecimal(string stringValue, out decimal decimalValue)
         {
 
-            string willReturn = stringValue;
+            string numberText = stringValue;
             decimalValue = 0;
 
             if (!string.IsNullOrEmpty(CurrencySymbol))
-                willReturn = willReturn.Replace(this.CurrencySymbol, string.Empty);
+                numberText = numberText.Replace(this.CurrencySymbol, string.Empty);
 
             // Parsed with the current culture's number rules, so separators other than the symbol
             // are left to decimal.TryParse.
-            return decimal.TryParse(willReturn, out decimalValue);
+            return decimal.TryParse(numberText, out decimalValue);
         }
 
         /// <summary>

@@ -458,41 +458,41 @@ namespace BizControls
                         break;
                 }
                 // The change is applied to the value at the press, so slow movement adds up.
-                int currntValue = clickValue;
+                int currentValue = clickValue;
                 switch (orientation)
                 {
                     case SliderOrientation.LeftToRight:
                     case SliderOrientation.TopToBottom:
                         // Moving right or down increases the value in these orientations. In the
                         // reversed orientations below, the same movement decreases it.
-                        currntValue += dispValue;
-                        if (currntValue > MaxValue)
+                        currentValue += dispValue;
+                        if (currentValue > MaxValue)
                         {
                             Value = MaxValue;
                         }
-                        else if (currntValue < MinValue)
+                        else if (currentValue < MinValue)
                         {
                             Value = MinValue;
                         }
                         else
                         {
-                            Value = currntValue;
+                            Value = currentValue;
                         }
                         break;
                     case SliderOrientation.RightToLeft:
                     case SliderOrientation.BottomToTop:
-                        currntValue -= dispValue;
-                        if (currntValue < MinValue)
+                        currentValue -= dispValue;
+                        if (currentValue < MinValue)
                         {
                             Value = MinValue;
                         }
-                        else if (currntValue > MaxValue)
+                        else if (currentValue > MaxValue)
                         {
                             Value = MaxValue;
                         }
                         else
                         {
-                            Value = currntValue;
+                            Value = currentValue;
                         }
                         break;
                 }
@@ -511,14 +511,14 @@ namespace BizControls
                 // size. A range of 100 gives steps of 10. A range below 10 truncates to a step of
                 // 0, so the wheel then has no effect.
                 decimal scalingFactor = (decimal)(MaxValue - MinValue) * 0.1m;
-                int currnetValue = 0;
+                int currentValue = 0;
                 if (e.Delta > 0)
                 {
                     // 拡大
-                    currnetValue = Value + (int)scalingFactor;
-                    if (currnetValue <= MaxValue)
+                    currentValue = Value + (int)scalingFactor;
+                    if (currentValue <= MaxValue)
                     {
-                        Value = currnetValue;
+                        Value = currentValue;
                     }
                     else
                     {
@@ -528,10 +528,10 @@ namespace BizControls
                 else
                 {
                     // 縮小
-                    currnetValue = Value - (int)scalingFactor;
-                    if (currnetValue >= MinValue)
+                    currentValue = Value - (int)scalingFactor;
+                    if (currentValue >= MinValue)
                     {
-                        Value = currnetValue;
+                        Value = currentValue;
                     }
                     else
                     {

@@ -427,12 +427,12 @@ namespace BizControls
         /// <summary>
         /// 指定されたバイト数の入力文字を返す
         /// </summary>
-        private string GetSelectedText(string imputText, int remainByteCount)
+        private string GetSelectedText(string inputText, int remainByteCount)
         {
             // Characters are added one at a time until the next one would pass the byte budget. A
             // two-byte character that would straddle the limit is left out. With a budget of 3 and
             // the input "AあB", the result is "Aあ".
-            char[] strArray = imputText.ToCharArray();
+            char[] strArray = inputText.ToCharArray();
             Encoding enc = Encoding.GetEncoding("Shift-JIS");
             int cutCharLength = 0;
             string cutString = "";

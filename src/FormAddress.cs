@@ -117,20 +117,20 @@ namespace BizControls
                 this.Left += leftBase;
 
                 // ポイント定義
-                Point controlLocaton = this.Owner.PointToScreen(this.control.Location);
+                Point controlLocation = this.Owner.PointToScreen(this.control.Location);
                 // PointToScreen above needs Owner, so the form must be shown with an owner.
-                controlLocaton.Y += this.Top;
-                controlLocaton.X += this.Left;
+                controlLocation.Y += this.Top;
+                controlLocation.X += this.Left;
                 Size controlSize = this.control.Size;
 
                 // ワーキングエリアを取得(ポイントから取得するので厚み分のスペースは除かれている)
-                Rectangle workingArea = Screen.GetWorkingArea(controlLocaton);
+                Rectangle workingArea = Screen.GetWorkingArea(controlLocation);
 
-                Point pos = controlLocaton;
+                Point pos = controlLocation;
                 // The default position is directly below the control.
                 pos.Y += controlSize.Height;
                 {
-                    string text = string.Format("controlLocaton.X:{0}\r\ncontrolLocaton.Y:{1}\r\nworkingArea.X:{2}\r\nworkingArea.Y:{3}\r\nthis.Top:{4}\r\nthis.Left:{5}\r\n", controlLocaton.X, controlLocaton.Y, workingArea.X, workingArea.Y, this.Top, this.Left);
+                    string text = string.Format("controlLocation.X:{0}\r\ncontrolLocation.Y:{1}\r\nworkingArea.X:{2}\r\nworkingArea.Y:{3}\r\nthis.Top:{4}\r\nthis.Left:{5}\r\n", controlLocation.X, controlLocation.Y, workingArea.X, workingArea.Y, this.Top, this.Left);
                     System.Diagnostics.Debug.WriteLine(text);
                 }
 

@@ -276,11 +276,11 @@ namespace BizControls
             currentUser.Dispose();
 
             // プロセスの所有者のSIDを取得
-            string processouwnerSID = GetSIDFromProcessId(ProcessId);
+            string processOwnerSID = GetSIDFromProcessId(ProcessId);
 
             // An empty owner SID never equals a real user SID, so failure to read the owner gives
             // false.
-            return string.Compare(processouwnerSID, currentSID, true) == 0;
+            return string.Compare(processOwnerSID, currentSID, true) == 0;
 
         }
 
