@@ -730,13 +730,12 @@ namespace BizControls
         {
             try
             {
-                BizDataGridView dg = (BizDataGridView)sender;
                 if (this.DrawNumber == true)
                 {
-                    if (dg.RowHeadersVisible == true)
+                    if (this.RowHeadersVisible == true)
                     {
                         //RowHeaderに行番号を出す。
-                        Rectangle rect = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, dg.RowHeadersWidth, e.RowBounds.Height);
+                        Rectangle rect = new Rectangle(e.RowBounds.Left, e.RowBounds.Top, this.RowHeadersWidth, e.RowBounds.Height);
                         rect.Inflate(-2, -2);
                         TextRenderer.DrawText(e.Graphics, (e.RowIndex + 1).ToString(), e.InheritedRowStyle.Font, rect, e.InheritedRowStyle.ForeColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
                     }

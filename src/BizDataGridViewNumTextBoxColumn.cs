@@ -256,7 +256,7 @@ namespace BizControls
             {
                 if (this.NegativeColor != value)
                 {
-                    ((BizDataGridViewNumTextBoxCell)base.CellTemplate).NegativeColor = value; ;
+                    ((BizDataGridViewNumTextBoxCell)base.CellTemplate).NegativeColor = value;
                 }
             }
         }

@@ -530,7 +530,7 @@ namespace BizControls
         {
             if (char.IsControl(eKeyPress.KeyChar))
             {
-                if (eKeyPress.KeyChar == (char)(int)Keys.Back && !ReadOnly)
+                if (eKeyPress.KeyChar == (char)Keys.Back && !ReadOnly)
                 {
                     //バックスペースの場合
                     if (this.SelectionLength == 0 && (this.SelectionStart == 0 || (CurrencySymbolPosition == Position.Front && this.SelectionStart - CurrencySymbol.Length == 0)))
@@ -724,7 +724,7 @@ namespace BizControls
                 {
                     //フォーマットにより、数値が変化してしまうので
                     //変化するように、素のまま変化させる
-                    Int64 roundedValue = Convert.ToInt64(Math.Floor(Convert.ToDecimal(value) * Convert.ToDecimal(Math.Pow(10, lengthDecimal))));
+                    Int64 roundedValue = Convert.ToInt64(Math.Floor(value * Convert.ToDecimal(Math.Pow(10, lengthDecimal))));
                     value = (decimal)roundedValue / Convert.ToDecimal(Math.Pow(10, lengthDecimal));
 
                     if (value > MaxValue)
@@ -791,7 +791,7 @@ namespace BizControls
                     }
                     e.Handled = true;
                 }
-                else if (((string)e.KeyChar.ToString()) == ".")
+                else if (e.KeyChar.ToString() == ".")
                 {
                     string targetText = string.Empty;
                     if (this.SelectionLength != 0)
@@ -811,7 +811,7 @@ namespace BizControls
                         e.Handled = true;
                     }
                 }
-                else if (((string)e.KeyChar.ToString()) == "-" && !ReadOnly)
+                else if (e.KeyChar.ToString() == "-" && !ReadOnly)
                 {
                     // Minus toggles the sign of the whole value instead of inserting a character,
                     // and only when MinimumValue allows negatives; otherwise it is dropped. A
@@ -836,7 +836,7 @@ namespace BizControls
                         e.Handled = true;
                     }
                 }
-                else if (((string)e.KeyChar.ToString()) == "+" && !ReadOnly)
+                else if (e.KeyChar.ToString() == "+" && !ReadOnly)
                 {
                     // Plus always makes the value positive and is never inserted.
                     if (this.Text.IndexOf("-") != -1)

@@ -466,13 +466,11 @@ namespace BizControls
             try
             {
                 // 一度半角数字以外の記号を除く
-                string
-                zipCode = "";
+                string zipCode = "";
                 // Keeps only digits; for example "123-4567" becomes "1234567".
                 for (int i = 0; i < this.ZipCode.Length; i++)
                 {
-                    int
-                    temp;
+                    int temp;
                     if (int.TryParse(this.ZipCode[i].ToString(), out temp))
                     {
                         zipCode += temp;
@@ -485,13 +483,11 @@ namespace BizControls
 
                 // Dictionary keys keep the CSV quotes, so the digits are wrapped in quotes to
                 // match, for example "\"1234567\"".
-                string
-                strCmp = "\"" + zipCode + "\"";
+                string strCmp = "\"" + zipCode + "\"";
 
                 if (dictionary.ContainsKey(strCmp))
                 {
-                    object[] args = new object[] { zipCode, dictionary[strCmp].ToString().Replace("\"", "") };
-                    string theAddress = args[1].ToString();
+                    string theAddress = dictionary[strCmp].Replace("\"", "");
                     // One zip code can map to several addresses separated by '|'; each becomes its
                     // own row.
                     string[] res = theAddress.Split('|');
@@ -522,9 +518,7 @@ namespace BizControls
                             string[] res = table.Rows[i][1].ToString().Split('|');
                             for (int j = 0; j < res.Length; j++)
                             {
-                                object[] args = new object[] { table.Rows[i][0], res[j] };
-                                object[] val = args;
-                                dt.Rows.Add(val);
+                                dt.Rows.Add(new object[] { table.Rows[i][0], res[j] });
                             }
                         }
                     }
