@@ -498,18 +498,18 @@ namespace BizControls
         protected virtual void OnPaste(EventArgs e)
         {
             // クリップボードの文字を取得
-            object dt = Clipboard.GetDataObject().GetData(DataFormats.UnicodeText);
+            object data = Clipboard.GetDataObject().GetData(DataFormats.UnicodeText);
             // 空だったら処理中断
-            if (dt == null) { return; }
+            if (data == null) { return; }
 
             // 入力可であるか判定
-            if (!CheckAttribute(dt.ToString(), true)) { return; }
+            if (!CheckAttribute(data.ToString(), true)) { return; }
 
 
             // エンコード
             System.Text.Encoding sjisEnc = System.Text.Encoding.GetEncoding("Shift_JIS");
             // 貼付け前の文字列
-            string PasteText = dt.ToString();
+            string PasteText = data.ToString();
 
 
             // 選択位置

@@ -432,17 +432,17 @@ namespace BizControls
             // Characters are added one at a time until the next one would pass the byte budget. A
             // two-byte character that would straddle the limit is left out. With a budget of 3 and
             // the input "AあB", the result is "Aあ".
-            char[] strArray = inputText.ToCharArray();
+            char[] chars = inputText.ToCharArray();
             Encoding enc = Encoding.GetEncoding("Shift-JIS");
             int cutCharLength = 0;
             string cutString = "";
 
-            foreach (char str1 in strArray)
+            foreach (char c in chars)
             {
-                cutCharLength = cutCharLength + enc.GetByteCount(Convert.ToString(str1));
+                cutCharLength = cutCharLength + enc.GetByteCount(Convert.ToString(c));
                 if (remainByteCount < cutCharLength)
                     break;
-                cutString = cutString + str1; 
+                cutString = cutString + c; 
             }
             return cutString;
         }
@@ -559,9 +559,9 @@ namespace BizControls
                     // caret.
                     if (Control.MouseButtons != MouseButtons.Left)
                     {
-                        TextBox Box1 = (TextBox)sender;
-                        Box1.Select();
-                        Box1.SelectAll();
+                        TextBox box = (TextBox)sender;
+                        box.Select();
+                        box.SelectAll();
                         // The name is recorded so the MouseDown that follows for this same control
                         // does not select all a second time.
                         this._PreFocusName = ((TextBox)sender).Name;
@@ -742,19 +742,19 @@ namespace BizControls
         {
             // Only Unicode text is read from the clipboard. A non-text clipboard gives null and
             // nothing is pasted.
-            object obj1 = Clipboard.GetDataObject().GetData(DataFormats.UnicodeText);
-            if (obj1 == null) {
+            object pasteText = Clipboard.GetDataObject().GetData(DataFormats.UnicodeText);
+            if (pasteText == null) {
                 return;
             }
             // The whole clipboard string is tested as one unit, so a single disallowed character
             // rejects the entire paste rather than only that character.
-            if (CheckAttribute(obj1.ToString()) == false)
+            if (CheckAttribute(pasteText.ToString()) == false)
             {
                 return;
             }
 
             Encoding enc = Encoding.GetEncoding("Shift_JIS");
-            string str = obj1.ToString();
+            string str = pasteText.ToString();
             int current = enc.GetByteCount(this.Text);
             int add = enc.GetByteCount(str);
             int selected = enc.GetByteCount(this.SelectedText);
