@@ -169,7 +169,7 @@ namespace BizControls
                         {
                             Value = minValue;
                         }
-                        Resize();
+                        ResizeSlideBar();
                     }
                 }
             }
@@ -203,7 +203,7 @@ namespace BizControls
                         {
                             Value = maxValue;
                         }
-                        Resize();
+                        ResizeSlideBar();
                     }
                 }
             }
@@ -229,7 +229,7 @@ namespace BizControls
                 if (lowerColor != value)
                 {
                     lowerColor = value;
-                    Resize();
+                    ResizeSlideBar();
                 }
             }
         }
@@ -254,7 +254,7 @@ namespace BizControls
                 if (higherColor != value)
                 {
                     higherColor = value;
-                    Resize();
+                    ResizeSlideBar();
                 }
             }
         }
@@ -293,7 +293,7 @@ namespace BizControls
                         {
                             this.value = value;
                         }
-                        Resize();
+                        ResizeSlideBar();
                         // イベントの発生 
                         OnValueChanged(EventArgs.Empty);
                     }
@@ -319,7 +319,7 @@ namespace BizControls
                 if (orientation != value)
                 {
                     orientation = value;
-                    Resize();
+                    ResizeSlideBar();
                 }
             }
         }
@@ -355,11 +355,11 @@ namespace BizControls
         public BizSlideBar()
         {
             InitializeComponent();
-            // Double buffering together with the redraw suspension in Resize keeps the bars from
+            // Double buffering together with the redraw suspension in ResizeSlideBar keeps the bars from
             // flickering while dragging.
             DoubleBuffered = true;
 
-            Resize();
+            ResizeSlideBar();
 
             // ホイールのイベント
             label1.MouseWheel += new MouseEventHandler(this.label_MouseWheel);
@@ -389,11 +389,11 @@ namespace BizControls
         /// <param name="e"></param>
         protected override void OnResize(EventArgs e)
         {
-            // The panel is kept at the full client size before Resize lays out the labels inside
+            // The panel is kept at the full client size before ResizeSlideBar lays out the labels inside
             // it.
             panel1.Size = base.Size;
             panel1.Location = new Point(0, 0);
-            Resize();
+            ResizeSlideBar();
 
             base.OnResize(e);
         }
@@ -592,7 +592,7 @@ namespace BizControls
         /// <summary>
         /// スライドバーをリサイズします。
         /// </summary>
-        private void Resize()
+        private void ResizeSlideBar()
         {
             // Redraw is suspended while both labels are moved and resized, so the old and new
             // split never show together. Refresh below paints the final state once. Reading Handle
