@@ -12,7 +12,7 @@ namespace BizControls
         #region メンバ変数宣言
 
         // カレンダー起動の時のコントロール
-        private Control _InfoToControl;
+        private Control _TargetControl;
 
         // クリックした領域 0:日付選択、1:クライアント領域外、2:日付未選択
         private int _whereClick;
@@ -101,7 +101,7 @@ namespace BizControls
             this.bizCalendar1.MaxDate = DateTime.Parse("9998/12/31");
             this.bizCalendar1.MinDate = DateTime.Parse("1753/01/01");
 
-            this._InfoToControl = tgtControl;
+            this._TargetControl = tgtControl;
 
             
         }
@@ -114,7 +114,7 @@ namespace BizControls
         private void InitializeVariable()
         {
             _SelectedDate = DateTime.Now;
-            _InfoToControl = null;
+            _TargetControl = null;
             _whereClick = 2;
             _IsDateSelected = false;
         }
@@ -197,7 +197,7 @@ namespace BizControls
                 ClientSize = bizCalendar1.Size;
 
                 //表示位置設定 
-                Control tgtControl = _InfoToControl.Parent;
+                Control tgtControl = _TargetControl.Parent;
                 int ypos = 0, xpos = 0;
                 while (true)
                 {
@@ -222,11 +222,11 @@ namespace BizControls
 
                 // This assumes the form has an Owner; base.Owner is dereferenced here without a
                 // null check.
-                Point formBase = base.Owner.PointToScreen(_InfoToControl.Location);
+                Point formBase = base.Owner.PointToScreen(_TargetControl.Location);
 
                 formBase.Y += this.Top;
                 formBase.X += this.Left;
-                Size baseSize = _InfoToControl.Size;
+                Size baseSize = _TargetControl.Size;
 
 
                 //スクリーンがおさまるホームスクリーン矩形を取得
