@@ -109,7 +109,7 @@ namespace BizControls
             // The mask accepts only digits in the 0 slots and keeps the two slashes fixed, so
             // typed text is always laid out as year, month and day in the 4-2-2 pattern.
             this.Mask = "0000/00/00";
-            this.PromptChar = Convert.ToChar("_");
+            this.PromptChar = '_';
             
             // Handlers are attached only after the mask is set, so setting the mask here never
             // runs the Enter, KeyDown or Validated logic.
@@ -509,7 +509,7 @@ namespace BizControls
             // エンコード
             System.Text.Encoding sjisEnc = System.Text.Encoding.GetEncoding("Shift_JIS");
             // 貼付け前の文字列
-            string PasteText = data.ToString();
+            string pasteText = data.ToString();
 
 
             // 選択位置
@@ -517,7 +517,7 @@ namespace BizControls
             // 入力済み文字の総Byte数をカウント(マスクの区切りと空き桁は入力済みに数えない)
             int totalLength = sjisEnc.GetByteCount(this.Text.Replace("/", "").Replace(" ", ""));
             // クリップボードの文字数を取得
-            int pasteTextLength = sjisEnc.GetByteCount(PasteText);
+            int pasteTextLength = sjisEnc.GetByteCount(pasteText);
             // 選択した文字数
             int selectedLength = sjisEnc.GetByteCount(this.SelectedText.Replace("/", "").Replace(" ", ""));
 
@@ -530,13 +530,13 @@ namespace BizControls
             if (remainStrByte >= pasteTextLength)
             {
                 // 貼付け後の結果を反映	
-                this.SelectedText = PasteText;
+                this.SelectedText = pasteText;
             }
             // 残り入力可能Byteの方が貼付け文字の文字数より小さいとき
             else
             {
                 // 残りByte分で作成した文字を貼る
-                this.SelectedText = GetSelectedText(PasteText, remainStrByte);
+                this.SelectedText = GetSelectedText(pasteText, remainStrByte);
             }
         }
 

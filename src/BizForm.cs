@@ -145,7 +145,7 @@ namespace BizControls
                 {
                     // Passing true restores the default system menu, which brings the close item
                     // back. The returned handle is not needed.
-                    IntPtr hSubMenu = GetSystemMenu(this.Handle, true);
+                    GetSystemMenu(this.Handle, true);
                     DrawMenuBar(this.Handle);
                 }
             }
@@ -183,7 +183,7 @@ namespace BizControls
                 }
                 else
                 {
-                    IntPtr hSubMenu = GetSystemMenu(this.Handle, true);
+                    GetSystemMenu(this.Handle, true);
                     DrawMenuBar(this.Handle);
                 }
 

@@ -306,7 +306,7 @@ namespace BizControls
                 if (EnterMove == true)
                 {
                     //キーが何を押されたかを取得
-                    if (e.KeyChar == (char)13)
+                    if (e.KeyChar == '\r')
                     {
                         //「ENTER」が押された
                         Control parentControl = this;

@@ -639,7 +639,7 @@ namespace BizControls
         {
             try
             {
-                if (this._IsEnterMove && e.KeyChar == 0x0D)
+                if (this._IsEnterMove && e.KeyChar == '\r')
                 {//改行コードを受け取ったのであれば
                     Control parentctl = this;
                     //フォームまで親コントロールをたどる

@@ -341,7 +341,7 @@ namespace BizControls
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             // Enterキーが押下された時
-            if (e.KeyChar == 13)
+            if (e.KeyChar == '\r')
             {
                 // フォーカス移動フラグがオンの時
                 if (this.EnterMove && !Multiline)
